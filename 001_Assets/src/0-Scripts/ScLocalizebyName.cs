@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScLocalizebyName : MonoBehaviour 
+{
+	void Start ()
+	{
+		GetComponent<Text>().text = ScLoadLanguage.gLoadLanguage.getString(transform.name);
+	}
+}
