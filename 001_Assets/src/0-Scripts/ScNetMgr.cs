@@ -37,6 +37,21 @@ public class ScNetMgr : MonoBehaviour
 
 	public static ScNetMgr guNetMgr = null;
 
+	public const string SPACE = "=";										// 보내는 데이터의 구분자
+
+	// 통신 번호 (SelectUrl)
+	public enum SERVER_PROTOCOL
+	{
+		INSERT_USER	= 1050,													// 회원 가입
+		LOGIN		= 1101,													// 로그인
+	}
+
+	public enum UserAction
+	{
+		ITEM_EXP	= 7201,													// 장비 강화
+		ITEM_REPAIR	= 7202,													// 장비 승급
+	}
+
 	void Awake ()
 	{
 		guNetMgr = this;

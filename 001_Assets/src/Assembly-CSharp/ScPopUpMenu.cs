@@ -555,7 +555,7 @@ public partial class ScPopUpMenu : MonoBehaviour
     /// <summary>
     /// 유니버셜 팝업, 메시지창 세팅(보상, 장비정보, 코치마크는 추가로진행)
     /// </summary>
-    public void SetMessagePopUp(string sTitle, string Contents, int nType)
+    public void SetMessagePopUp(string sTitle, string Contents, int nType = POPUP_NONE)
     {
         btn[0].onClick.RemoveAllListeners();
         btn[0].onClick.AddListener(() => EventPopupMenu(nType));

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using System.Collections;
-using RenteLix;
 using System;
 
 public class ScTopMenu : MonoBehaviour 

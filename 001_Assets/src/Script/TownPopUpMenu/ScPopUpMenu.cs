@@ -1,15 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using BaseNetwork; //protocol을 사용하기 위해 추가해줍니다.
-using ProtocolMessage;
-using ProtocolDefine;
-using ProtocolDefine.Town;
-using ProtocolDefine.Arena;
-using ProtocolDefine.Labyrinth;
-using ProtocolDefine.Mission;
-using ProtocolDefine.Reward;
-using ProtocolDefine.Cafe;
 
 public partial class ScPopUpMenu : MonoBehaviour {
 	public const int POPUP_NOT_ENOUGH_GOLD = 0;
@@ -37,6 +28,14 @@ public partial class ScPopUpMenu : MonoBehaviour {
 	public const int POPUP_MEDAL_MAX = 20;
 	public const int POPUP_LANGUAGE_CHANGE = 21;
 	public const int POPUP_DATA_NETWORK = 22;
+	public const int POPUP_NONE = ACTION_POPUP_CANCEL;			// 닫기만 함
+
+	public enum MSG_POPUP
+	{
+		LOAD_BANNER = POPUP_DATA_NETWORK,						// SetConfirmPopUp: 데이터 네트워크 다운로드 확인
+		NEED_UPDATE = ACTION_CLIENTCHECK,						// SetMessagePopUp: 마켓으로 이동 후 종료
+		CHECK_SERVER = ACTION_SERVERCHECK,						// SetMessagePopUp: 서버 점검, 종료
+	}
 	public const int POPUP_GIVE_UP_ARENA = 23;
 
 	public const int POPUP_NOT_ENOUGH_SHARD = 24;

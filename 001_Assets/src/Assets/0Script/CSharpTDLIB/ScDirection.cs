@@ -4,6 +4,10 @@ using System.Collections;
 public class ScDirection : MonoBehaviour {
 #region Variables
 	public static ScDirection gDirection;
+	public enum eMenu		// ScPopUpMenu.setUnitResultPopUp 의 nMenu
+	{
+		Evolution = 8,
+	}
 	//----------Directions-----------
 	public GameObject Direction;
 	public GameObject DirectionUI;

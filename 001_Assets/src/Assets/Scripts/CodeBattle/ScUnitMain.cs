@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
 using EpPathFinding.cs;
-using Heaps;
-using MiniJSON;
-using KUtil;
-using LitJson;
 
 public partial class ScUnitMain : MonoBehaviour
 {
@@ -35,6 +29,13 @@ public partial class ScUnitMain : MonoBehaviour
     public	const  int 		btn_BattleSelect	= 1;
     public	const  int 		btn_ReGame		= 2;
     public	const  int 		btn_NextBattle	= 3;
+	// 웨이브 상태(100: 전투 중, 100 초과: 결과)와 그 상태에서 쓰는 버튼 번호
+	public enum ProcWaveState
+	{
+		eBattle_Ready_Action		= 1,				// 전투 시작 연출 중
+		eBattleUIBtn_State_Exit		= btn_GameStop,		// EventBattleUIBtn: 일시정지 메뉴 열기
+		ePause_State_PauseMenuClose	= btn_Continue,		// EventPauseBtn: 일시정지 메뉴 닫기
+	}
     //사람 고르기
     UnityEngine.UI.Button[] _btnHeroSelect;
     UnityEngine.UI.Image[] _imgHeroSelect;

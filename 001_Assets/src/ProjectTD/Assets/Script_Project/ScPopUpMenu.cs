@@ -377,8 +377,8 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGData.gData.MenuDepth.Clear();
                 ScGData.gData.MenuDepth.Add(0);
                 ScGData.gData.strChangeScenesName = "SnMainMenu";
-                AsyncOperation ao = Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString());
-                ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", ao));
+                AsyncOperation ao2 = Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString());
+                ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", ao2));
                 break;
 
             case (int)ePopUpType.Card_Sell_Batch:

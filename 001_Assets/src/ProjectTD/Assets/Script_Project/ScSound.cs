@@ -12,6 +12,18 @@ public class ScSound : MonoBehaviour
     public const int SOURCE_BATTLE = 2;
     public const int SOURCE_LOOP = 3;
 
+	// AudClipBGM 번호
+	public enum SoundKinds
+	{
+		eBGMGameBattle	= 1,
+	}
+
+	// AudClipEff 번호
+	public enum SDSeq
+	{
+		SD3	= 3,
+	}
+
     public const int nSoundBGMCount = 2;
     public const int nSoundSkillCount = 23;
     public const int nSoundAttCount = 11;

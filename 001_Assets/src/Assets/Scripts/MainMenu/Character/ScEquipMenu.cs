@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Facebook.Unity;
 using UnityEngine.Advertisements;
 
 public class ScEquipMenu : MonoBehaviour {

@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Facebook.Unity;
 using ProjectTDLL;
 
 
@@ -28,6 +25,10 @@ public class ScLoading : MonoBehaviour {
     public UnityEngine.UI.Button[] btn;
     
     public int  nLoadingState; // 0.페이드인 , 1.페이드 아웃
+	public enum eLoadingState
+	{
+		Login = 4,				// 약관 동의 후 로그인 대기
+	}
     public int  nLoginState;   // 로긴 상태
     public int  nLoginType;    // 로전 타입 [0.일반 , 1.게임서비스]
     public float fLoadingValue;

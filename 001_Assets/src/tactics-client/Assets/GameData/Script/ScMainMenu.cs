@@ -6,6 +6,10 @@ using System;
 public class ScMainMenu : MonoBehaviour
 {
 	public int				nMainMenuState;
+	public enum eMenu
+	{
+		ProcessMenu = 101,		// 통신 후 유닛 리스트 갱신
+	}
 
 	#region OBJECT
 	public GameObject		Background;

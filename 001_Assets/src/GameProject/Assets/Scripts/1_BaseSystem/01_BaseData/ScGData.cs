@@ -5,6 +5,37 @@ using System.Text;
 
 public partial class ScGData : MonoBehaviour {
 
+	public const int TEAMCOUNT = 3;											// 팀 수
+	public const int POSCOUNT = 11;											// 팀당 자리 수
+	public const int RAIDTEAM = 0;											// 팀 번호 (유닛 리스트 11, 12, 13번째 값)
+	public const int RPGTEAM = 1;
+	public const int ARENATEAM = 2;
+	public const int WEAPON = 0;											// 장비 자리 (유닛 리스트 8, 9, 10번째 값)
+	public const int ARMOR = 1;
+	public const int SUPPORTER = 2;
+	public const int TOWNSCENE = 1;											// ScUserData.nNowScene: 마을씬
+	public const int STAGESCENE = 2;										// ScUserData.nNowScene: 스테이지씬
+	public static int nMaxBossStage = 2;									// 전장 적 그룹 수 - 1 (3401)
+
+	public enum BattleType													// nBattleType
+	{
+		STAGE = (int)ScBattleType.eNormal,
+		LABYRINTH = (int)ScBattleType.eLabyrinth,
+		TUTORIAL = (int)ScBattleType.eTutorial,
+	}
+
+	// ScClientSaveData.nClientSaveData[eClientData, n]
+	public enum eClientData
+	{
+		BASIC = 2,
+		AGREEMENT = 2,														// [2, 14] 약관 동의, [2, 15] 로그인 기록
+	}
+
+	public enum eClientDataBasic
+	{
+		VERSION = 13,														// [2, 13]: 언어 번호, 모든 요청의 첫 값
+	}
+
 	public string[] strArrBanWord;
 		
 	//0.Dun_TableData
@@ -2172,6 +2203,44 @@ public partial class ScGData : MonoBehaviour {
 			this.fAttPointTime3[ i ] = 0;
 			this.fAttPointTime4[ i ] = 0;
 			this.fAttPointTime5[ i ] = 0;
+		}
+	}
+	// 7000: data = 개수=행=한글 열=[ID=이미지=타입=등급=능력치ID1=기본1=추가1=능력치ID2=기본2=추가2]..., 한글 = [이름]...
+	public void SetBaseItemArr()
+	{
+		int i = 0;
+		int j = 0;
+		
+		this.nItemRow = int.Parse( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 0 ].ToString () );		// 아이템 개수
+		int nExcel = int.Parse( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 1 ].ToString () );		// 행
+		int nHanExcel = int.Parse( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 2 ].ToString () );	// 한글 열
+		
+		this.nItemID = new int[ nItemRow ];										// ID
+		this.nItemArrNum = new int[ nItemRow ];									// 배열 번호
+		this.nItemImgNum = new int[ nItemRow ];									// 이미지 번호
+		this.nItemType = new int[ nItemRow ];									// 타입 (0.무기 1.방어구 2.서포터)
+		this.nItemGrade = new int[ nItemRow ];									// 등급
+		this.nItemStatID = new int[ 2, nItemRow ];								// 능력치 ID
+		this.nItemBaseStat = new int[ 2, nItemRow ];							// 기본 능력치
+		this.nItemAddStat = new int[ 2, nItemRow ];								// 강화당 추가 능력치
+		this.strItemName = new string[ nItemRow ];								// 이름
+		this.strAddStatName = new string[ 2, nItemRow ];						// 능력치 이름
+		
+		for ( i = 0; i < nItemRow; i ++ )
+		{
+			this.nItemArrNum [ i ] = i;																										// 배열 번호
+			this.nItemID [ i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 0 ].ToString () );			// 0: ID
+			this.nItemImgNum [ i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 1 ].ToString () );		// 1: 이미지 번호
+			this.nItemType [ i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 2 ].ToString () );			// 2: 타입
+			this.nItemGrade [ i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 3 ].ToString () );		// 3: 등급
+			for ( j = 0; j < 2; j ++ )
+			{
+				this.nItemStatID [ j, i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 4 + (j * 3) ].ToString () );		// 4,7: 능력치 ID
+				this.nItemBaseStat [ j, i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 5 + (j * 3) ].ToString () );	// 5,8: 기본 능력치
+				this.nItemAddStat [ j, i ] = int.Parse ( ScNetMgr.guNetMgr.GetNetResultDataStr () [ 3 + (i * nExcel) + 6 + (j * 3) ].ToString () );	// 6,9: 추가 능력치
+				SetItemAddStatName ( this.nItemStatID [ j, i ], ref this.strAddStatName [ j, i ] );
+			}
+			this.strItemName [ i ] = ScNetMgr.guNetMgr.GetNetResultHanStr () [ (i * nHanExcel) + 0 ].ToString ();						// 이름
 		}
 	}
 	public void SetBaseQuestArr()

@@ -1,0 +1,138 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// The start: does Unity's part for this game. It registers the four scenes with their root objects,
+// named as the scripts look them up, and the game's components on them, and runs the first scene.
+// What a scene holds beyond these (its UI) is made as blank placeholders when the scripts look it up.
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		RegisterScenes();
+		Engine.Run("SnLoading");
+	}
+
+	public static void RegisterScenes()
+	{
+		Engine.RegisterScene("SnLoading", BuildLoading);
+		Engine.RegisterScene("SnEmptyLoading", () => {});
+		Engine.RegisterScene("SnMainMenu", BuildMainMenu);
+		Engine.RegisterScene("SnBattle", BuildBattle);
+	}
+
+	// first scene: the persistent data and popup objects, the title, the push and game service
+	static void BuildLoading()
+	{
+		// the persistent objects are made once; they survive every later load
+		if(ScGData.gData == null)
+		{
+			GameObject gdata = new GameObject("GData");
+			gdata.AddComponent<ScClientSaveData>();
+			gdata.AddComponent<ScNetMgr>();
+			gdata.AddComponent<ScLoadLanguage>();
+			gdata.AddComponent<ScLoadScenario>();
+			gdata.AddComponent<ScSound>();
+			gdata.AddComponent<ScLoadAsset>();
+			gdata.AddComponent<ScAnimation>();
+			gdata.AddComponent<ScGameLoading>();
+			gdata.AddComponent<ScTutorial>();
+			gdata.AddComponent<ScUserData>();
+			gdata.AddComponent<ScIAPManager>();
+			gdata.AddComponent<ScAdMgr>();
+			gdata.AddComponent<ScAdMob>();
+			gdata.AddComponent<ScAdColony>();
+			gdata.AddComponent<ScUnityAdsHelper>();
+			gdata.AddComponent<ScVungle>();
+			gdata.AddComponent<ScAppLovin>();
+			gdata.AddComponent<ScFacebook>();
+			gdata.AddComponent<ScGData>();
+
+			GameObject popUp = new GameObject("PopUpMenu");
+			popUp.AddComponent<ScPopUpMenu>();
+			popUp.AddComponent<ScWebView>();
+		}
+
+		new GameObject("Canvas Mgr").AddComponent<ScLoading>();
+
+		GameObject push = new GameObject("PushMgr");
+		push.AddComponent<ScPushManager>();
+		push.AddComponent<ScGameServiceManager>();
+	}
+
+	// the town: every menu controller on the always-active "Canvas Mgr", its menus made active first
+	static void BuildMainMenu()
+	{
+		GameObject canvas = new GameObject("Canvas Mgr");
+		Make(canvas, "Background/Background UI/img_BG0").GetComponent<Image>().sprite = Resources.Load<Sprite>("Img_BG_Black");
+		foreach(string path in new string[]{
+			"TopMenu/TopMenu UI", "TownMenu/TownMenu UI", "TownMenu/TownMenu Camera", "UnitMenuDetails/UnitMenuDetails Camera",
+			"UnitMenuDetails/UnitMenuDetails UI/UnitDetailsInfo", "UnitMenuDetails/UnitMenuDetails UnitPos/Unit0", "UnitMenuDetails/UnitTable",
+			"UnitMenu/UnitMenu UI", "UnitMenu/UnitMenu Camera", "ShopMenu/ShopMenu UI", "ShopMenu/ShopMenu Camera",
+			"BattleSelectMenu/BattleSelectMenu UI", "BattleSelectMenu/BattleSelectMenu Camera",
+			"UnitPowerUpMenu/UnitPowerUpMenu UI", "UnitFusionMenu/UnitFusionMenu UI", "UnitAwakeningMenu/UnitAwakeningMenu UI",
+			"UnitEvolutionMenu/UnitEvolutionMenu UI", "UnitListMenu/UnitListMenu UI", "UnitListMenu/UnitListMenu Camera",
+			"ResultEffect/ResultEffect UI", "EquipMenu/EquipMenu UI", "ItemList", "ItemPowerUpMenu/ItemPowerUpMenu UI",
+			"NormalQuestMenu/NormalQuestMenu UI", "PeriodQuestMenu/PeriodQuestMenu UI", "MailMenu/MailMenu UI", "FriendMenu/FriendMenu UI",
+			"VisitTownMenu", "VisitUnitMenu/VisitUnitMenu UI", "BattleStart/BattleStart UI", "DictionaryMenu/DictionaryMenu UI",
+			"DictionaryMenu/DictionaryMenu Camera", "DictionaryMenu/UnitPos/Unit0", "ArenaMenu/ArenaMenu UI", "ArenaStart/ArenaStart UI",
+			"LabyrinthMenu/LabyrinthMenu UI", "BattleFieldMenu/BattleFieldMenu UI", "TutorialMenu" })
+			Make(canvas, path);
+
+		GameObject town = new GameObject("TownUnitPos");
+		GameObject visit = new GameObject("VisitUnitPos");
+		for(int i = 0; i < 9; i++)
+		{
+			Make(town, "Unit" + i);
+			Make(visit, "Unit" + i);
+		}
+		new GameObject("Direction");
+
+		canvas.AddComponent<ScMainMenu>();
+		canvas.AddComponent<ScTopMenu>();
+		canvas.AddComponent<ScTown>();
+		canvas.AddComponent<ScUnitMenu>();
+		canvas.AddComponent<ScUnitListMenu>();
+		canvas.AddComponent<ScUnitPowerUp>();
+		canvas.AddComponent<ScFusionMenu>();
+		canvas.AddComponent<ScAwakeningMenu>();
+		canvas.AddComponent<ScEvolutionMenu>();
+		canvas.AddComponent<ScEquipMenu>();
+		canvas.AddComponent<ScItemList>();
+		canvas.AddComponent<ScItemPowerUp>();
+		canvas.AddComponent<ScShopMenu>();
+		canvas.AddComponent<ScBattleSelect>();
+		canvas.AddComponent<ScQuest>();
+		canvas.AddComponent<ScMailMenu>();
+		canvas.AddComponent<ScFriendMenu>();
+		canvas.AddComponent<ScVisitMenu>();
+		canvas.AddComponent<ScDictionaryMenu>();
+		canvas.AddComponent<ScArenaMenu>();
+		canvas.AddComponent<ScLabyrinthMenu>();
+		canvas.AddComponent<ScBattleFieldMenu>();
+		canvas.AddComponent<ScResultEff>();
+		canvas.AddComponent<ScDirection>();
+	}
+
+	// the battle: its UI roots and camera first, then the battle managers
+	static void BuildBattle()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<ScCamera>();
+		new GameObject("StartUI");
+		new GameObject("MoveBattle UI");
+		new GameObject("FixedBattle UI");
+
+		GameObject battle = new GameObject("Battle Mgr");
+		battle.AddComponent<ScUnitMain>();
+		battle.AddComponent<ScMap>();
+		battle.AddComponent<ScSkill>();
+		battle.AddComponent<ScBuffMgr>();
+		battle.AddComponent<ScMissionMain>();
+	}
+
+	static GameObject Make(GameObject root, string path)
+	{
+		return root.transform.FindChild(path).gameObject;
+	}
+}
