@@ -47,12 +47,25 @@ public static class Program
 			gdata.AddComponent<ScFacebook>();
 			gdata.AddComponent<ScGData>();
 
+			// the popups start hidden; the scripts show them
 			GameObject popUp = new GameObject("PopUpMenu");
+			foreach(string name in new string[]{
+				"Eff_Result00", "Eff_Result01", "BattleSelect_PopUp", "TownStart_Loding", "Quest_Alram", "Net_Loading", "ShopBuy_Loading",
+				"img_BG", "ButtonBlock", "Base_PopUp", "Trade_PopUp", "IconMsg_PopUp", "ShopBuy_PopUp", "DefMap_PopUp", "Reward_PopUp",
+				"UnitGacha_PopUp", "Option_PopUp", "Notice_PopUp", "Attendance_PopUp", "Advertisement_PopUp", "EventBanner_PopUp",
+				"CoolingOff_PopUp", "Language_PopUp", "Agreement_PopUp", "Input_PopUp", "Recommended_PopUp", "ArenaPointInfo_PopUp",
+				"DeployInfo_PopUp", "Quit_PopUp", "BattleSelect_PopUp2", "ItemPromotion_PopUp" })
+				Make(popUp, "PopUpMenu UI/" + name).SetActive(false);
 			popUp.AddComponent<ScPopUpMenu>();
 			popUp.AddComponent<ScWebView>();
 		}
 
-		new GameObject("Canvas Mgr").AddComponent<ScLoading>();
+		// the title: its menus and windows start hidden; ScLoading shows them
+		GameObject canvas = new GameObject("Canvas Mgr");
+		foreach(string path in new string[]{ "LoginMenu/LoginUI/LoginWindow", "LoginMenu/LoginUI/NickNameWindow", "LoginMenu",
+			"LoadingMenu/LoadingUI/Group_1/tx_Touch", "LoadingMenu/LoadingUI/Group_1/tx_Prologue", "LoadingMenu/LoadingUI/Group_1", "LoadingMenu" })
+			Make(canvas, path).SetActive(false);
+		canvas.AddComponent<ScLoading>();
 
 		GameObject push = new GameObject("PushMgr");
 		push.AddComponent<ScPushManager>();
