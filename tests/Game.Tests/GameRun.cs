@@ -1,16 +1,34 @@
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game's scenes as Program does, on a clean engine.
+// Runs the game as Program does, on a clean engine, against the server stand-in started in its own process.
 static class GameRun
 {
-	// the device's save data of the tests: a fresh folder each run
+	static Process s_Server;
+
+	// a fresh save data folder, and the server stand-in on a free port of this machine, which the game's requests reach through http_proxy
 	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void SaveDataFolder()
+	internal static void Init()
 	{
-		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Directory.CreateTempSubdirectory("game-tests").FullName);
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-tests").FullName);
+		System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		string bin = AppContext.BaseDirectory.TrimEnd('/');
+		string server = Path.GetFullPath(Path.Combine(bin, "../../../../../stubs/GameServer/bin", Path.GetFileName(Path.GetDirectoryName(bin)), Path.GetFileName(bin), "GameServer.dll"));
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + server + "\"") { RedirectStandardOutput = true, RedirectStandardError = true };
+		start.Environment["GAME_SERVER_PORT"] = port.ToString();
+		s_Server = Process.Start(start);
+		s_Server.ErrorDataReceived += (o, e) => {};
+		s_Server.BeginErrorReadLine();
+		s_Server.StandardOutput.ReadLine();	// "listening on ..."
+		AppDomain.CurrentDomain.ProcessExit += (o, e) => s_Server.Kill();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		Engine.Speed = 50f;
 	}
 
 	public static void StartScene(string scene)
@@ -19,5 +37,51 @@ static class GameRun
 		Program.RegisterScenes();
 		Application.LoadLevel(scene);
 		Engine.Frame();
+	}
+
+	// the title, as a player would: the base data load, then the terms on the first start
+	public static void ToLogin()
+	{
+		StartScene("SnLoading");
+		const string agreement = "PopUpMenu/PopUpMenu UI/Agreement_PopUp";
+		Assert.True(Engine.RunUntil(() => GameObject.Find(agreement) != null
+			|| (ScClientSaveData.gSaveData.nClientSaveData[2, 14] > 0 && GameObject.Find("Canvas Mgr/LoginMenu/LoginUI/btn_Dorrizo") != null), 60f));
+		if(GameObject.Find(agreement) != null)
+		{
+			Run("click PopUpMenu/PopUpMenu UI/Agreement_PopUp/Agreement0/btn_Agreement",
+				"click PopUpMenu/PopUpMenu UI/Agreement_PopUp/Agreement1/btn_Agreement",
+				"click PopUpMenu/PopUpMenu UI/Agreement_PopUp/btn_Confirm");
+		}
+		Run("click Canvas Mgr/LoginMenu/LoginUI/btn_Dorrizo");
+	}
+
+	// a new guest, from the title to the town
+	public static void ToTown()
+	{
+		ToLogin();
+		Run("click Canvas Mgr/LoginMenu/LoginUI/LoginWindow/btn_guest");
+		WaitTown();
+	}
+
+	public static void WaitTown()
+	{
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "SnMainMenu" && ScGameLoading.gGameLoading.isSetting, 120f));
+		Engine.RunFor(1f);
+	}
+
+	// console commands, as typed; each must be answered without an error
+	public static void Run(params string[] lines)
+	{
+		foreach(string line in lines)
+		{
+			string answer = Engine.Command(line);
+			Assert.False(answer.StartsWith("not found") || answer.StartsWith("no ") || answer.StartsWith("unknown"), line + ": " + answer);
+			Engine.Frame();
+		}
+	}
+
+	public static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 	}
 }

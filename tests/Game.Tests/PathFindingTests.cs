@@ -1,11 +1,20 @@
+using System.Collections.Generic;
 using EpPathFinding.cs;
 using UnityEngine;
 using Xunit;
 
 // The game's own path finder (EpPathFinding.cs.JumpGo) that every battle's movement rests on,
-// on the grid size the battle uses (128 x 96 cells over the field).
+// on the grid the battle makes (ScUnitMain: 160 x 100 cells over the field).
 public class PathFindingTests
 {
+	readonly HashSet<int> _walls = new HashSet<int>();
+
+	static int Cell(JumpGo jumpGo, Vector3 vPos)
+	{
+		Vector2 v = jumpGo.MathV3ToGrid(vPos, 0);
+		return (int)Mathf.Round(v.y) * 1000 + (int)Mathf.Round(v.x);
+	}
+
 	static JumpGo MakeGrid(out ScUnit unit, out Transform trUnit, Vector3 vStart)
 	{
 		Engine.Reset();
@@ -23,13 +32,14 @@ public class PathFindingTests
 		trUnit = new GameObject("ff0").transform;
 		trUnit.position = vStart;
 
-		return new JumpGo(128, 96, 350);
+		return new JumpGo(160, 100, 350);
 	}
 
-	static void SetWall(JumpGo jumpGo, float fX, float fZ)
+	void SetWall(JumpGo jumpGo, float fX, float fZ)
 	{
 		Vector2 v = jumpGo.MathV3ToGrid(new Vector3(fX, 0f, fZ), 0);
 		jumpGo.SetNeviMesh((int)Mathf.Round(v.x), (int)Mathf.Round(v.y), FINDING_CODE.eGridType.eWall);
+		_walls.Add(Cell(jumpGo, new Vector3(fX, 0f, fZ)));
 	}
 
 	static int SetStartEnd(JumpGo jumpGo, Vector3 vStart, Vector3 vEnd)
@@ -47,7 +57,7 @@ public class PathFindingTests
 		JumpGo jumpGo = MakeGrid(out ScUnit unit, out Transform trUnit, vStart);
 
 		// a wall across the straight way at x = 50, open only above z = 40
-		for (int z = -32; z <= 40; z++)
+		for (float z = -32f; z <= 40f; z += 0.25f)
 			SetWall(jumpGo, 50f, z);
 
 		Assert.Equal(1, SetStartEnd(jumpGo, vStart, vEnd));
@@ -61,7 +71,7 @@ public class PathFindingTests
 			nResult = jumpGo.ProcJumpMove(unit, trUnit, 0);
 
 			// never inside the wall's cells
-			Assert.False(Mathf.Abs(trUnit.position.x - 50f) < 0.5f && trUnit.position.z < 40.5f, "walked through the wall at " + trUnit.position);
+			Assert.False(_walls.Contains(Cell(jumpGo, trUnit.position)), "walked through the wall at " + trUnit.position);
 			if (trUnit.position.z > fMaxZ) fMaxZ = trUnit.position.z;
 		}
 
@@ -78,7 +88,7 @@ public class PathFindingTests
 		JumpGo jumpGo = MakeGrid(out ScUnit unit, out Transform trUnit, vStart);
 
 		// a closed ring of walls round the target
-		for (int d = -3; d <= 3; d++)
+		for (float d = -3f; d <= 3f; d += 0.25f)
 		{
 			SetWall(jumpGo, vEnd.x + d, vEnd.z - 3f);
 			SetWall(jumpGo, vEnd.x + d, vEnd.z + 3f);
