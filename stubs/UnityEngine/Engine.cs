@@ -213,12 +213,19 @@ namespace UnityEngine
 					return Type(arg);
 				case "touch":
 					if (go == null) return "not found: " + arg;
-					if (Input.pending) Frame();
+					while (Input.pending) Frame();
 					Input.Tap(go);
+					return "";
+				case "drag":
+					int to = arg.IndexOf(" > ");
+					GameObject from = to < 0 ? null : GameObject.Find(arg.Substring(0, to)), at = to < 0 ? null : GameObject.Find(arg.Substring(to + 3));
+					if (from == null || at == null) return "not found: " + arg;
+					while (Input.pending) Frame();
+					Input.Drag(from, at);
 					return "";
 				case "key":
 					if (arg != "escape") return "unknown key: " + arg;
-					if (Input.pending) Frame();
+					while (Input.pending) Frame();
 					Input.Press(KeyCode.Escape);
 					return "";
 				case "wait":
@@ -236,7 +243,7 @@ namespace UnityEngine
 					Application.Quit();
 					return "";
 				default:
-					return "unknown command: " + cmd + " (click, type, touch, key escape, wait, show, quit)";
+					return "unknown command: " + cmd + " (click, type, touch, drag FROM > TO, key escape, wait, show, quit)";
 			}
 		}
 
@@ -253,6 +260,8 @@ namespace UnityEngine
 				f.text = text;
 				Text shown = f.textComponent ?? (Text)go.Get(typeof(Text), false) ?? go.transform.Child("tx_Input")?.GetComponent<Text>();
 				if (shown != null) shown.text = text;
+				try { f.onEndEdit.Invoke(text); }
+				catch (Exception ex) { Report(ex); }
 				return "";
 			}
 			return "not found: " + arg;

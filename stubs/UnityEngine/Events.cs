@@ -4,6 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract class UnityEventBase
 	{
@@ -21,6 +22,21 @@ namespace UnityEngine.Events
 		{
 			foreach (UnityAction a in listeners.ToArray())
 				a();
+		}
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+
+		public new void RemoveAllListeners() { calls.Clear(); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> a in calls.ToArray())
+				a(arg0);
 		}
 	}
 }

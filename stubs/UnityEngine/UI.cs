@@ -93,6 +93,11 @@ namespace UnityEngine.UI
 		string m_Text = string.Empty;
 		Text m_TextComponent;
 
+		public class SubmitEvent : UnityEngine.Events.UnityEvent<string> { }
+
+		// the scene's listeners of the end of an edit (the console's "type" ends one)
+		public SubmitEvent onEndEdit { get; } = new SubmitEvent();
+
 		// the Text that shows it: the one set (if it is below this field), else the first Text below it that is not the placeholder
 		public Text textComponent
 		{

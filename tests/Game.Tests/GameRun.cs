@@ -13,7 +13,7 @@ static class GameRun
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void Init()
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-tests").FullName);
+		NewDevice();
 		System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		free.Start();
 		int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
@@ -31,6 +31,12 @@ static class GameRun
 		Engine.Speed = 50f;
 	}
 
+	// a fresh install: an empty save data folder
+	public static void NewDevice()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory("game-tests").FullName);
+	}
+
 	public static void StartScene(string scene)
 	{
 		Engine.Reset();
@@ -39,19 +45,15 @@ static class GameRun
 		Engine.Frame();
 	}
 
-	// the title, as a player would: the base data load, then the terms on the first start
+	// the title of a fresh install, as a player would: the base data load, then the terms
 	public static void ToLogin()
 	{
+		NewDevice();
 		StartScene("SnLoading");
-		const string agreement = "PopUpMenu/PopUpMenu UI/Agreement_PopUp";
-		Assert.True(Engine.RunUntil(() => GameObject.Find(agreement) != null
-			|| (ScClientSaveData.gSaveData.nClientSaveData[2, 14] > 0 && GameObject.Find("Canvas Mgr/LoginMenu/LoginUI/btn_Dorrizo") != null), 60f));
-		if(GameObject.Find(agreement) != null)
-		{
-			Run("click PopUpMenu/PopUpMenu UI/Agreement_PopUp/Agreement0/btn_Agreement",
+		Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Agreement_PopUp") != null, 60f));
+		Run("click PopUpMenu/PopUpMenu UI/Agreement_PopUp/Agreement0/btn_Agreement",
 				"click PopUpMenu/PopUpMenu UI/Agreement_PopUp/Agreement1/btn_Agreement",
 				"click PopUpMenu/PopUpMenu UI/Agreement_PopUp/btn_Confirm");
-		}
 		Run("click Canvas Mgr/LoginMenu/LoginUI/btn_Dorrizo");
 	}
 

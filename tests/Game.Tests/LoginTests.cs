@@ -4,6 +4,8 @@ using Xunit;
 // Log in, join, and the base data load, from the start's first scene against the server stand-in.
 public class LoginTests
 {
+	const string Login = "Canvas Mgr/LoginMenu/LoginUI/";
+
 	[Fact]
 	public void GuestReachesTheTownWithTheServersMoney()
 	{
@@ -11,5 +13,40 @@ public class LoginTests
 		Assert.Equal("10,000", GameRun.Text("Canvas Mgr/TopMenu/TopMenu UI/GoldData/tx_Num"));
 		Assert.Equal("100", GameRun.Text("Canvas Mgr/TopMenu/TopMenu UI/ShardData/tx_Num"));
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void JoinedIdLogsInOnAnotherDeviceAndAnUnknownIdIsRefused()
+	{
+		string id = "joiner" + System.Environment.TickCount64 % 1000000;
+		GameRun.ToLogin();
+		GameRun.Run("click " + Login + "LoginWindow/btn_join",
+			"type " + Login + "JoinWindow/field_ID " + id,
+			"type " + Login + "JoinWindow/field_Pass1 secret12",
+			"type " + Login + "JoinWindow/field_Pass2 secret12",
+			"click " + Login + "JoinWindow/btn_OK");
+		GameRun.WaitTown();
+		Assert.Equal(id, ScGData.gData.strUserID);
+
+		GameRun.ToLogin();
+		GameRun.Run("type " + Login + "LoginWindow/field_ID nobody" + id, "click " + Login + "LoginWindow/btn_login");
+		Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Base_PopUp") != null, 30f));
+		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NotExistID"), GameRun.Text("PopUpMenu/PopUpMenu UI/Base_PopUp/tx_Message"));
+
+		GameRun.Run("click PopUpMenu/PopUpMenu UI/Base_PopUp/btn_Base_Ok",
+			"type " + Login + "LoginWindow/field_ID " + id, "click " + Login + "LoginWindow/btn_login");
+		GameRun.WaitTown();
+		Assert.Equal(id, ScGData.gData.strUserID);
+		Assert.Equal(id, ScClientSaveData.gSaveData.strLastLoginID);
+	}
+
+	[Fact]
+	public void BaseDataLoadFillsTheUnitTable()
+	{
+		GameRun.StartScene("SnLoading");
+		Assert.True(Engine.RunUntil(() => ScGData.gData.isGDataLoad, 60f));
+		Assert.True(ScGData.gData.nMaxBaseUnitNum > 0);
+		Assert.Equal(20010, ScGData.gData.nID[0]);
+		Assert.NotEqual(string.Empty, ScGData.gData.strUnitName[0]);
 	}
 }

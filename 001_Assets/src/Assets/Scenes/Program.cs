@@ -57,6 +57,8 @@ public static class Program
 				"DeployInfo_PopUp", "Quit_PopUp", "BattleSelect_PopUp2", "ItemPromotion_PopUp" })
 				Make(popUp, "PopUpMenu UI/" + name).SetActive(false);
 			popUp.AddComponent<ScPopUpMenu>();
+			// the Inspector's listener of the options' language button (the script finds it but adds none)
+			Make(popUp, "PopUpMenu UI/Option_PopUp/InfoGroup/btn_Language").GetComponent<Button>().onClick.AddListener(() => ScPopUpMenu.gPopUpMenu.EventPopupMenu(35));
 			popUp.AddComponent<ScWebView>();
 		}
 
@@ -116,7 +118,10 @@ public static class Program
 		canvas.AddComponent<ScBattleSelect>();
 		canvas.AddComponent<ScQuest>();
 		canvas.AddComponent<ScMailMenu>();
-		canvas.AddComponent<ScFriendMenu>();
+		ScFriendMenu friendMenu = canvas.AddComponent<ScFriendMenu>();
+		// the Inspector's listener of the friend search field: the name typed, at the end of the edit
+		Text search = Make(canvas, "FriendMenu/FriendMenu UI/AddFriend/InputField/Text").GetComponent<Text>();
+		Make(canvas, "FriendMenu/FriendMenu UI/AddFriend/InputField").GetComponent<InputField>().onEndEdit.AddListener(name => friendMenu.EventInputField(search));
 		canvas.AddComponent<ScVisitMenu>();
 		canvas.AddComponent<ScDictionaryMenu>();
 		canvas.AddComponent<ScArenaMenu>();

@@ -47,9 +47,10 @@ public class ScGameLoading : MonoBehaviour
 		nloadInfoCnt = 0;
 		nMaxAssetCnt = 6;												// 마을 유저 데이터 (ScUserData.SetUserData)
 
-		if (ScLoadAsset.gAsset.pfLoading.Length > 0)
+		GameObject pfBG = ScLoadAsset.gAsset.pfLoading.Length > 0 ? ScLoadAsset.gAsset.pfLoading[Random.Range(0, ScLoadAsset.gAsset.pfLoading.Length)] : null;
+		if (pfBG != null)											// 타이틀에서 받는 중이면 아직 없다
 		{
-			_imgBG.sprite = ScLoadAsset.gAsset.pfLoading[Random.Range(0, ScLoadAsset.gAsset.pfLoading.Length)].GetComponent<Image>().sprite;
+			_imgBG.sprite = pfBG.GetComponent<Image>().sprite;
 		}
 		_txTip.text = ScGData.gData.strTip[Random.Range(0, ScGData.gData.strTip.Length)];
 		_imgLoadingBar.fillAmount = 0f;

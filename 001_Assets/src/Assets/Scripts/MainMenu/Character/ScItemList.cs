@@ -434,14 +434,14 @@ public class ScItemList : MonoBehaviour {
 		StartCoroutine(ScUserData.gUserData.CheckAlram());
 	}
 
-	// 장착, 해제 후 장비창, 유닛 상세, 목록 갱신
+	// 장착, 해제 후 목록 (가방으로 온 장비의 카드 먼저), 장비창, 유닛 상세 갱신
 	void SetEquipResult(int nSlot){
 		int nTab=nSelectTab;
+		SetUnUsingItemList();
 		ScEquipMenu.gEquipMenu.SetEquipMenu();
 		ScEquipMenu.gEquipMenu.EquipInfo[nSlot].SetActive(false);
 		ScUnitMenu.gUnitMenu.SetUnitDetailsMenu(ScGData.gData.nCharaDetailNum,true);
 		nSelectTab=nTab;
-		SetUnUsingItemList();
 		SetItemCount();
 	}
 
