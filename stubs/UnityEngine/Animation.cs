@@ -1,5 +1,6 @@
 // Stands in for Unity's legacy Animation: clips, their states and play state, advanced by Time.time; nothing moves.
-// The models are blank, so every clip name has a clip, one second long, played once.
+// The models are blank, so every clip name has a clip, one second long, played once; the default clip (clip, a model's
+// idle as its asset sets it) keeps its wrapMode, plays when the object comes active, and a Loop clip plays until another does.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,9 +9,12 @@ namespace UnityEngine
 
 	public enum QueueMode { CompleteOthers, PlayNow }
 
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+
 	public class AnimationClip : Object
 	{
 		public float length { get { return 1f; } }
+		public WrapMode wrapMode { get; set; }
 	}
 
 	public class AnimationState
@@ -51,6 +55,13 @@ namespace UnityEngine
 		string m_Last;
 
 		public AnimationCullingType cullingType { get; set; }
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; } = true;
+
+		void OnEnable()
+		{
+			if (playAutomatically && clip != null) Play(clip.name);
+		}
 
 		Dictionary<string, AnimationState> States
 		{
@@ -67,7 +78,7 @@ namespace UnityEngine
 			AnimationState s;
 			if (!States.TryGetValue(name, out s))
 			{
-				s = new AnimationState(this, new AnimationClip { name = name });
+				s = new AnimationState(this, clip != null && clip.name == name ? clip : new AnimationClip { name = name });
 				States[name] = s;
 			}
 			return s;
@@ -80,7 +91,7 @@ namespace UnityEngine
 			{
 				AnimationState done = null;
 				foreach (AnimationState s in States.Values)
-					if (s.playing && s.Now >= s.length) { done = s; break; }
+					if (s.playing && s.clip.wrapMode != WrapMode.Loop && s.Now >= s.length) { done = s; break; }
 				if (done == null) return;
 				float over = done.speed > 0f ? (done.Now - done.length) / done.speed : 0f;
 				done.Halt();

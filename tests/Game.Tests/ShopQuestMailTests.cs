@@ -1,5 +1,4 @@
 using System.Reflection;
-using ProjectTDLL;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -97,7 +96,8 @@ public class ShopQuestMailTests
 		ToTown();
 		int units = ScUserData.gUserData.nNowAllUnitNum;
 		GameRun.Run("click " + Town + "btn_Shop", "click " + Shop + "btn_Tap_RandomPull", "click " + List + "List_RandomPull/ii0/btn_Buy",
-			"click " + PopUp + "ShopBuy_PopUp/btn_Ok", "wait 3");
+			"click " + PopUp + "ShopBuy_PopUp/btn_Ok");
+		Assert.True(Engine.RunUntil(() => Shown(PopUp + "UnitGacha_PopUp/NameRibbon"), 10f));
 		Assert.Equal("70", Shards());
 		Assert.Equal(units + 1, ScUserData.gUserData.nNowAllUnitNum);
 		int id = ScUserData.gUserData.nID[units];
@@ -129,7 +129,8 @@ public class ShopQuestMailTests
 	{
 		ToTown();
 		int units = ScUserData.gUserData.nNowAllUnitNum;
-		GameRun.Run("click " + Town + "btn_Free", "click " + List + "List_Free/ii13/btn_Watch", "click " + PopUp + "ShopBuy_PopUp/btn_Ok", "wait 3");
+		GameRun.Run("click " + Town + "btn_Free", "click " + List + "List_Free/ii13/btn_Watch", "click " + PopUp + "ShopBuy_PopUp/btn_Ok");
+		Assert.True(Engine.RunUntil(() => Shown(PopUp + "UnitGacha_PopUp/NameRibbon"), 10f));
 		Assert.Equal(units + 1, ScUserData.gUserData.nNowAllUnitNum);
 		Assert.Equal("100", Shards());
 		Assert.StartsWith("23 h", GameRun.Text(List + "List_Free/ii13/btn_Watch/tx_Timer"));

@@ -210,15 +210,19 @@ public class TownTests
 	{
 		ToTown();
 		EndTutorial();
-		// menus: the depth each one pushes; Esc comes back
+		// menus: the depth each one pushes; Esc (the first one closes the unit menu's deploy tip) comes back
 		foreach(var (button, depth) in new (string, int)[]{ ("btn_UnitMenu", 1), ("btn_Dictionary", 18), ("btn_NormalQuest", 11), ("btn_Shop", 2),
 			("btn_FriendMgr", 14), ("btn_Mail", 13), ("btn_Free", 2) })
 		{
 			GameRun.Run("click " + T + button);
 			Assert.True(Engine.RunUntil(() => Depth() == depth, 10f), button);
 			WaitServer();
-			GameRun.Run("key escape");
-			Assert.True(Engine.RunUntil(() => Depth() == 0 && ScGData.gData.MenuDepth.Count == 1 && Shown(T + button), 10f), button);
+			for(int i = 0; i < 3 && Depth() != 0; i++)
+			{
+				GameRun.Run("key escape");
+				Engine.RunUntil(() => Depth() == 0, 2f);
+			}
+			Assert.True(Engine.RunUntil(() => ScGData.gData.MenuDepth.Count == 1 && Shown(T + button), 10f), button);
 			WaitServer();
 		}
 		// popups: the one each shows; Esc closes it
@@ -428,6 +432,46 @@ public class TownTests
 	}
 
 	[Fact]
+	public void RequestCancelledOrRefusedIsGoneOnBothSides()
+	{
+		string idB = NewID("refuseb");
+		Join(idB);
+		string nameB = ScUserData.gUserData.strUserName;
+		ToTown();
+		const string add = F + "AddFriend/RecommendListScroll/Contents/pfFriendRecommend(Clone)/btn_AddFriend";
+
+		// cancelled by the sender: gone from the server's list too
+		OpenAddFriend();
+		Search(nameB);
+		GameRun.Run("click " + add);
+		WaitServer();
+		GameRun.Run("click " + F + "AddFriend/btn_WaitingRequest", "click " + F + "AddFriend/WaitingRequestListScroll/Contents/pfFriendWaitingRequest(Clone)/btn_Cancel");
+		WaitServer();
+		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_RequestNum"));
+		GameRun.Run("click " + Top + "btn_Return");
+		OpenAddFriend();
+		GameRun.Run("click " + F + "AddFriend/btn_WaitingRequest");
+		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_RequestNum"));
+
+		// sent again, refused by the other (the prefab names the button "btn_Refusal ", which a console line cannot end with)
+		Search(nameB);
+		GameRun.Run("click " + add);
+		WaitServer();
+		LogIn(idB);
+		CloseTownPopUps();
+		OpenAddFriend();
+		Assert.Equal("1/30", GameRun.Text(F + "AddFriend/tx_AcceptedNum"));
+		GameObject.Find(F + "AddFriend/WaitingAcceptedListScroll/Contents/0/btn_Refusal ").GetComponent<Button>().onClick.Invoke();
+		WaitServer();
+		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_AcceptedNum"));
+		LogIn(idB);
+		CloseTownPopUps();
+		OpenAddFriend();
+		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_AcceptedNum"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void FriendGetsAPresentThenIsRemoved()
 	{
 		ToTown();
@@ -534,10 +578,10 @@ public class TownTests
 			if(g.nDictionary[i] != 0 && g.nID[i] < 30000 && g.nType[i] == 0 && g.GetUnitArrNum(g.nID[i] + 1) >= 0)
 				first = i;
 		GameRun.Run("click " + d + "UnitCardList/btn_Heroes", "click " + d + "UnitCardList/btn_Def", "click " + d + "UnitCardList/HeroUnitScroll/DefHeroContent/P" + g.nArrNum[first]);
-		Assert.Equal(g.strUnitName[first] + "\n" + g.strUnitTitle[first], GameRun.Text(d + "CharImgInfo/tx_UnitName").Replace("\n", "\\n"));
+		Assert.Equal(g.strUnitName[first] + "\n" + g.strUnitTitle[first], GameRun.Text(d + "CharImgInfo/tx_UnitName"));
 		GameRun.Run("click " + d + "CharImgInfo/btn_PlusGrade");
 		int next = g.GetUnitArrNum(g.nID[first] + 1);
-		Assert.Equal(g.strUnitName[next] + "\n" + g.strUnitTitle[next], GameRun.Text(d + "CharImgInfo/tx_UnitName").Replace("\n", "\\n"));
+		Assert.Equal(g.strUnitName[next] + "\n" + g.strUnitTitle[next], GameRun.Text(d + "CharImgInfo/tx_UnitName"));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -140,6 +140,11 @@ public static class Program
 		new GameObject("StartUI");
 		new GameObject("MoveBattle UI");
 		new GameObject("FixedBattle UI");
+		// the tactics board prefab's tiles, named "ZX", on which ScUnitMain.ProcTacticsChange drops a card
+		GameObject board = Resources.Load("Prefebs/SnBattle/PfBattleTacticsBoard") as GameObject;
+		for(int z = 1; z < 10; z++)
+			for(int x = 1; x < 10; x++)
+				Make(board, z.ToString() + x);
 
 		GameObject battle = new GameObject("Battle Mgr");
 		battle.AddComponent<ScUnitMain>();

@@ -16,11 +16,11 @@ namespace EpPathFinding.cs
 
 	public class JumpGo
 	{
-		// 격자가 덮는 전장 (x 0~128, z -32~64)
+		// 격자가 덮는 전장 (x 0~160, z -32~68): 160 x 100 칸이면 한 칸이 1, 블록(3x3 칸)이 3 간격으로 빈틈없이 이어짐
 		const float	fFieldX			= 0f;
 		const float	fFieldZ			= -32f;
-		const float	fFieldSizeX		= 128f;
-		const float	fFieldSizeZ		= 96f;
+		const float	fFieldSizeX		= 160f;
+		const float	fFieldSizeZ		= 100f;
 
 		const int	nCostStraight	= 10;
 		const int	nCostDiagonal	= 14;

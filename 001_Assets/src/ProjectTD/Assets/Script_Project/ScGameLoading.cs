@@ -81,7 +81,9 @@ public class ScGameLoading : MonoBehaviour
 
 		if (strSceneName == "SnMainMenu")
 		{
-			ScMainMenu.gMainMenu.SetMenuActive(0);						// 마을 화면
+			// 마을 화면, 전투 결과에서 고른 메뉴면 그 메뉴 (MenuDepth 의 끝, 예: 미션 선택 3)
+			ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
+			ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 		}
 		objLoadingUI.SetActive(false);
 	}
