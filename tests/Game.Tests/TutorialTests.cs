@@ -3,9 +3,126 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The tutorial's step rules: a step moves on only at the hook that expects it; ExitTutorialStep ends it and the server is told.
+// The tutorial of a new account: the town's first steps, its battle, the server told; the replay battle of the town's
+// tutorial button; the step rules: a step moves on only at the hook that expects it; ExitTutorialStep ends it and tells the server.
 public class TutorialTests
 {
+	const string Town = "Canvas Mgr/TownMenu/TownMenu UI/";
+	const string PopUp = "PopUpMenu/PopUpMenu UI/";
+	const string Fixed = "FixedBattle UI/";
+	const string Next = "click GData/Tutorial UI/btn_Next";
+
+	// after a scene load: the loading screen gone
+	static void WaitLoaded(string scene)
+	{
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == scene && ScGameLoading.gGameLoading.isSetting
+			&& !ScGameLoading.gGameLoading.objLoadingUI.activeSelf, 120f));
+	}
+
+	// the battle to its result; story lines are skipped as a player taps them away
+	static void RunToResult()
+	{
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if(GameObject.Find(Fixed + "ScenarioUI/btn_Skip") != null)
+				Engine.Command("click " + Fixed + "ScenarioUI/btn_Skip");
+			return GameObject.Find(Fixed + "ResultPopUp2") != null;
+		}, 400f));
+	}
+
+	static int Alive(bool isFriend)
+	{
+		ScUnitMain main = ScUnitMain.guUnitMain;
+		int n = 0;
+		for(int i = isFriend ? 0 : main.GetFriendCount(); i < (isFriend ? main.GetFriendCount() : main.GetAllUnitCount()); i++)
+			if(main.GetUnit()[i].GetObjUnit() != null && main.GetUnit()[i].GetObjUnit().activeInHierarchy && !main.GetUnit()[i].GetIsDead())
+				n++;
+		return n;
+	}
+
+	[Fact]
+	public void NewGuestsTutorialGoesFromTheTownThroughItsBattleToTheServer()
+	{
+		GameRun.ToTown();
+		Assert.Equal(0, ScUserData.gUserData.nTutorial);
+		GameRun.Run(Next, "click " + Town + "btn_SelectBattle", "click " + PopUp + "BattleSelect_PopUp2/btn_Mission",
+			"click Canvas Mgr/BattleSelectMenu/BattleSelectMenu UI/img_Map/btn_001", "click Canvas Mgr/BattleStart/BattleStart UI/btn_BattleStart");
+		WaitLoaded("SnBattle");
+
+		// the placement steps: each marked hero dragged onto its marked tile
+		GameRun.Run(Next, "drag BattleTacticsBoard/27/u6 > BattleTacticsBoard/49", "wait 1", Next,
+			"drag BattleTacticsBoard/28/u7 > BattleTacticsBoard/29", "wait 1", Next);
+		Assert.Equal(2, ScUserData.gUserData.nTutorial);
+		GameRun.Run("click " + Fixed + "BattleUI/btn_GameStart");
+		RunToResult();
+		GameRun.Run("click " + Fixed + "ResultPopUp2/btn_Group/btn_Main");
+		WaitLoaded("SnMainMenu");
+
+		// the town's data (3010) comes from the server: it kept the step it was told, and the town's tutorial goes on from it
+		Assert.Equal(2, ScUserData.gUserData.nTutorial);
+		Assert.True(Engine.RunUntil(() => GameObject.Find("GData/Tutorial UI/tx_Talk") != null, 10f));
+		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_Tutorial2_0"), GameRun.Text("GData/Tutorial UI/tx_Talk"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	// TutorialCancel (the replay's first button): the tutorial battle, its skills tutorial, nothing kept
+	[Fact]
+	public void CancelPlaysTheTutorialBattleAndKeepsTheProgress()
+	{
+		GameRun.ToTown();
+		GameRun.Run("click " + Town + "btn_Tutorial", "click " + PopUp + "Base_PopUp/TutorialButton/btn_Tutorial0");
+		WaitLoaded("SnBattle");
+		Assert.Equal(6, ScGData.gData.nBattleType);
+		GameRun.Run("wait 0.5");
+		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_Tutorial4_0"), GameRun.Text("GData/Tutorial UI/tx_Talk"));
+
+		// its units are the first tactics only: the other tactics buttons cannot empty the field
+		int nFriend = Alive(true);
+		Assert.True(nFriend > 0);
+		GameRun.Run("click " + Fixed + "BattleUI/btn_Tactics/btn_Tactics2");
+		Assert.Equal(0, ScUnitMain.guUnitMain.GetTacticsNum());
+		Assert.Equal(nFriend, Alive(true));
+
+		// a battle the new player wins
+		GameRun.Run(Next, "click " + Fixed + "BattleUI/btn_GameStart");
+		RunToResult();
+		Assert.Equal(0, Alive(false));
+		GameRun.Run("click " + Fixed + "ResultPopUp2/btn_Group/btn_Main");
+		WaitLoaded("SnMainMenu");
+		Assert.Equal(0, ScUserData.gUserData.nTutorial);
+		Assert.Equal(0, ScTutorial.gTutorial.GetTutorialStep());
+		Assert.Empty(Engine.Errors);
+	}
+
+	// the team steps of the town's tutorial wait for the touch at their marked places: a board unit tapped off, a list card dragged on
+	[Fact]
+	public void TeamStepsMoveOnByTouchesAtTheMarkedPlaces()
+	{
+		GameRun.ToTown();
+		Assert.True(Engine.RunUntil(() => GameObject.Find(PopUp + "Notice_PopUp") != null, 10f));
+		GameRun.Run("wait 1", "click " + PopUp + "Notice_PopUp/btn_Confirm");
+		Assert.True(Engine.RunUntil(() => GameObject.Find(PopUp + "Attendance_PopUp") != null, 10f));
+		GameRun.Run("wait 1", "click " + PopUp + "Attendance_PopUp/btn_Confirm");
+
+		// as after the first battle
+		ScUserData.gUserData.nTutorial = 2;
+		ScTutorial.gTutorial.SetTutorialID(2);
+		GameRun.Run(Next, "click " + Town + "btn_UnitMenu", Next);
+		Assert.Equal((int)TutorialStep.clickTacticsBoard, ScTutorial.gTutorial.GetTutorialStep());
+
+		string seq = "";
+		for(int i = 0; i < ScUserData.gUserData.nNowAllUnitNum; i++)
+			if(ScUserData.gUserData.nTeamOrder[0, i] == 1)
+				seq = ScUserData.gUserData.nUnitSeq[i].ToString("0000000000");
+		string tile = "Canvas Mgr/UnitMenu/UnitMenu UI/UnitTacticsBoard/img_Space22/";
+		GameRun.Run("touch " + tile + "01seq" + seq, "wait 0.5");
+		Assert.True((int)TutorialStep.clickTacticsBoard2 == ScTutorial.gTutorial.GetTutorialStep(), "popup " + ScPopUpMenu.gPopUpMenu.isPopUpOn + " mouse " + Input.mousePosition + " state " + ScMainMenu.gMainMenu.nMainMenuState + " " + Engine.Command("show PopUpMenu"));
+		GameRun.Run("drag Canvas Mgr/UnitListMenu/UnitListMenu UI/UnitListScroll/Contents/P" + seq + " > " + tile + "01seq0000000000", "wait 1");
+		Assert.Equal(16, ScTutorial.gTutorial.GetTutorialStep());
+		Assert.Equal("01seq" + seq, GameObject.Find(tile).transform.GetChild(0).name);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// only what the tutorial reads: the net manager, the language, its own object; the data it sends set by hand
 	static ScTutorial Setup()
 	{
@@ -94,6 +211,26 @@ public class TutorialTests
 		Assert.Equal(3210, NetField<int>("_nNetCallNum"));
 		Assert.Equal("1=0=0=0=1000000001=tester=3=", NetField<string>("_strEncData"));
 		ScNetMgr.guNetMgr.StopAllCoroutines();
+		Assert.Empty(Engine.Errors);
+	}
+
+	// a battle's tutorial left before its end (the battle over first) does not go on in the town
+	[Fact]
+	public void BattleTutorialLeftUnfinishedEndsInTheTown()
+	{
+		ScTutorial tutorial = Setup();
+		ScUserData.gUserData.nTutorial = 3;
+		ScGData.gData.nBattleType = 6;
+		tutorial.SetIsProcTutorial(true);
+		tutorial.SetTutorialID((int)ScTutorial.TutorialKinds.eNormalBattle);
+		tutorial.ProcTutorialBattle();
+		Assert.Equal("", Engine.Command(Next));
+		Assert.Equal(8, tutorial.GetTutorialStep());
+
+		tutorial.ProcTutorialMenu();
+		Engine.Frame();
+		Assert.Equal(-1, tutorial.GetTutorialStep());
+		Assert.Null(GameObject.Find("GData/Tutorial UI"));
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -92,6 +92,10 @@ public static class Program
 			"DictionaryMenu/DictionaryMenu Camera", "DictionaryMenu/UnitPos/Unit0", "ArenaMenu/ArenaMenu UI", "ArenaStart/ArenaStart UI",
 			"LabyrinthMenu/LabyrinthMenu UI", "BattleFieldMenu/BattleFieldMenu UI", "TutorialMenu" })
 			Make(canvas, path);
+		// the screen places where the town tutorial checks the touch (ScUnitMenu, ScUnitPowerUp): the tactics board's tile
+		// of the first formation's second unit, and the unit list's first card at the top of its contents
+		Make(canvas, "UnitMenu/UnitMenu UI/UnitTacticsBoard/img_Space22").transform.position = new Vector3(255f, 437f, 0f);
+		Make(canvas, "UnitListMenu/UnitListMenu UI/UnitListScroll/Contents").transform.position = new Vector3(894f, 472f, 0f);
 
 		GameObject town = new GameObject("TownUnitPos");
 		GameObject visit = new GameObject("VisitUnitPos");

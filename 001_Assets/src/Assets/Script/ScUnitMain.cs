@@ -118,7 +118,7 @@ public partial class ScUnitMain : MonoBehaviour
 				            new int[]{int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+302]),
 						int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+303]),
 						int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+304])}, kk,
-				            0,
+				            bb,
 				            int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+300]),
 				            int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+301]),
 				            3, -1, 0, bb );

@@ -897,8 +897,8 @@ public partial class ScUnitMain : MonoBehaviour
 		case btn_Tactics1:
 		case btn_Tactics2:
 		case btn_Tactics3:
-			// 전투 시작 전에만 전술 변경
-			if(_isGameStart)
+			// 전투 시작 전에만, 유닛이 있는 전술로만 변경 (튜토리얼 전투는 0번 전술뿐)
+			if(_isGameStart || _nTeamFriendNum[n - btn_Tactics1] == 0)
 				return;
 			_nTacticsNum = n - btn_Tactics1;
 			SetTeam();

@@ -6,7 +6,8 @@ using System.Text;
 public class ScClientSaveData : MonoBehaviour
 {
 	public enum SaveData { gameVersion = 13 }											// [2,13] 언어 (모든 요청의 첫 값)
-	public enum ClientSaveDataIndex { E_MAPINFO_LAST_CLEARSTAGE_INDEX = 7, E_NET_PROGRAM_TYPE_NUM = 13, E_NET_DEVICE_ID = 17 }
+	// E_NET_DEVICE_ID : 4002 의 마지막 값. 보내는 [2,*] 중 뜻이 있는 것은 [2,18] 경험치 2배 (500 골드, ScBattleSelect) 뿐
+	public enum ClientSaveDataIndex { E_MAPINFO_LAST_CLEARSTAGE_INDEX = 7, E_NET_PROGRAM_TYPE_NUM = 13, E_NET_DEVICE_ID = 18 }
 	public enum eClientSaveData { Client = 2 }
 	public enum eClientSaveDataIndex { ReviewRewardClick = 21 }
 
