@@ -7,13 +7,11 @@ namespace Facebook.Unity
 	public class ShareResult
 	{
 		public bool Cancelled { get; internal set; }
-		public string PostId { get; internal set; }
 	}
 
 	public static class FB
 	{
 		static bool s_IsTestShared;
-		static int s_Posts;
 
 		// for tests only: shares succeed from now on
 		public static void SetTestShared(bool isShared) { s_IsTestShared = isShared; }
@@ -21,7 +19,6 @@ namespace Facebook.Unity
 		public static void FeedShare(string link, FacebookDelegate<ShareResult> callback)
 		{
 			ShareResult r = new ShareResult { Cancelled = !s_IsTestShared };
-			if (s_IsTestShared) r.PostId = "post" + (++s_Posts);
 			callback(r);
 		}
 	}

@@ -56,11 +56,10 @@ namespace UnityEngine
 
 		public AnimationCullingType cullingType { get; set; }
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 
 		void OnEnable()
 		{
-			if (playAutomatically && clip != null) Play(clip.name);
+			if (clip != null) Play(clip.name);
 		}
 
 		Dictionary<string, AnimationState> States

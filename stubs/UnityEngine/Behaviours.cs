@@ -1,5 +1,5 @@
 // Stands in for Unity's MonoBehaviour and its messages: Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
-// OnDestroy, OnApplicationPause and OnApplicationQuit are found by reflection (private ones too) and sent as Unity does.
+// OnDestroy and OnApplicationQuit are found by reflection (private ones too) and sent as Unity does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,34 +29,16 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { Coroutine.Stop(c => c.owner == this); }
 
-		// calls by name, in game time
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.invokes.Add(new Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-		}
-
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
 		public static void print(object message) { Debug.Log(message); }
-	}
-
-	internal class Invocation
-	{
-		internal MonoBehaviour owner;
-		internal string method;
-		internal float at, repeat;
 	}
 
 	// the messages of each type, and their sending
 	internal sealed class Messages
 	{
 		static readonly Dictionary<Type, Messages> s_All = new Dictionary<Type, Messages>();
-		static readonly Type[] s_None = new Type[0], s_Bool = { typeof(bool) };
+		static readonly Type[] s_None = new Type[0];
 
-		internal MethodInfo awake, onEnable, onDisable, start, update, lateUpdate, onDestroy, pause, quit;
+		internal MethodInfo awake, onEnable, onDisable, start, update, lateUpdate, onDestroy, quit;
 		internal bool live;	// has a message sent to all: kept in Engine.live
 
 		internal static Messages Of(Type t)
@@ -67,9 +49,9 @@ namespace UnityEngine
 			{
 				awake = Find(t, "Awake", s_None), onEnable = Find(t, "OnEnable", s_None), onDisable = Find(t, "OnDisable", s_None),
 				start = Find(t, "Start", s_None), update = Find(t, "Update", s_None), lateUpdate = Find(t, "LateUpdate", s_None),
-				onDestroy = Find(t, "OnDestroy", s_None), pause = Find(t, "OnApplicationPause", s_Bool), quit = Find(t, "OnApplicationQuit", s_None)
+				onDestroy = Find(t, "OnDestroy", s_None), quit = Find(t, "OnApplicationQuit", s_None)
 			};
-			m.live = m.start != null || m.update != null || m.lateUpdate != null || m.pause != null || m.quit != null;
+			m.live = m.start != null || m.update != null || m.lateUpdate != null || m.quit != null;
 			return s_All[t] = m;
 		}
 
@@ -85,7 +67,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		// a method by name with no parameter or one, for StartCoroutine and Invoke
+		// a method by name with no parameter or one, for StartCoroutine
 		internal static MethodInfo Method(Type t, string name)
 		{
 			for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -164,7 +146,7 @@ namespace UnityEngine
 		internal static void Destroying(Behaviour b)
 		{
 			Disable(b);
-			if (b is MonoBehaviour mb) { mb.StopAllCoroutines(); mb.CancelInvoke(); }
+			if (b is MonoBehaviour mb) mb.StopAllCoroutines();
 			if (b.awoken) Send(b, Of(b.GetType()).onDestroy);
 		}
 	}

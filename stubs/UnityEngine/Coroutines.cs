@@ -1,5 +1,5 @@
-// Stands in for Unity's coroutines: Coroutine, YieldInstruction, WaitForSeconds (game time), WaitForEndOfFrame and
-// AsyncOperation. A coroutine runs to its first yield when started, then resumes each frame after Update; a yielded
+// Stands in for Unity's coroutines: Coroutine, YieldInstruction, WaitForSeconds (game time) and AsyncOperation.
+// A coroutine runs to its first yield when started, then resumes each frame after Update; a yielded
 // IEnumerator runs nested, a yielded Coroutine, WWW or AsyncOperation is waited for until it is done.
 using System;
 using System.Collections;
@@ -19,17 +19,13 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		internal readonly string scene;
 
 		internal AsyncOperation(string scene) { this.scene = scene; }
 
-		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 
 		internal override bool keepWaiting { get { return !isDone; } }
 	}
@@ -91,15 +87,14 @@ namespace UnityEngine
 			}
 		}
 
-		// resumes what may go on in this part of the frame: after Update, or at its end
-		internal static void Resume(bool endOfFrame)
+		// resumes what may go on after Update
+		internal static void Resume()
 		{
 			foreach (Coroutine c in Engine.running.ToArray())
 			{
 				if (c.done) continue;
 				if (c.owner == null) { c.done = true; continue; }
-				bool eof = c.m_Wait is WaitForEndOfFrame;
-				if (eof != endOfFrame || (!endOfFrame && c.m_Frame == Time.frameCount)) continue;
+				if (c.m_Frame == Time.frameCount) continue;
 				if (c.m_Wait is WaitForSeconds && Time.time < c.m_ResumeAt) continue;
 				if (c.m_Wait is YieldInstruction yi && yi.keepWaiting) continue;
 				c.m_Frame = Time.frameCount;

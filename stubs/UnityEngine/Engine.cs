@@ -20,7 +20,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Behaviour> live = new List<Behaviour>();
 		internal static readonly List<Coroutine> running = new List<Coroutine>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly List<AsyncOperation> s_Loads = new List<AsyncOperation>();
 		static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
@@ -70,20 +69,17 @@ namespace UnityEngine
 			return op;
 		}
 
-		// the first load in the queue: 0.3 a frame up to 0.9, then the scene when its activation is allowed
+		// the first load in the queue, a frame after it was asked for
 		static void StepLoads()
 		{
 			if (s_Loads.Count == 0) return;
 			AsyncOperation op = s_Loads[0];
-			if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); return; }
-			if (!op.allowSceneActivation) return;
 			s_Loads.RemoveAt(0);
 			LoadScene(op.scene);
-			op.progress = 1f;
 			op.isDone = true;
 		}
 
-		// one frame: loads, Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, Destroy
+		// one frame: loads, Start, Update, coroutines, LateUpdate, Destroy
 		public static void Frame()
 		{
 			s_InFrame = true;
@@ -98,11 +94,9 @@ namespace UnityEngine
 			}
 			foreach (Behaviour b in live.ToArray())
 				if (b.started && b.onEnabled && !b.destroyed) Messages.Send(b, Messages.Of(b.GetType()).update);
-			RunInvokes();
-			Coroutine.Resume(false);
+			Coroutine.Resume();
 			foreach (Behaviour b in live.ToArray())
 				if (b.started && b.onEnabled && !b.destroyed) Messages.Send(b, Messages.Of(b.GetType()).lateUpdate);
-			Coroutine.Resume(true);
 			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
 				if (d.Value <= Time.time) { destroyQueue.Remove(d); Object.DestroyNow(d.Key); }
 			Input.EndFrame();
@@ -110,19 +104,6 @@ namespace UnityEngine
 			running.RemoveAll(c => c.done);
 			s_InFrame = false;
 			if (s_PendingLevel != null) { string n = s_PendingLevel; s_PendingLevel = null; LoadScene(n); }
-		}
-
-		static void RunInvokes()
-		{
-			foreach (Invocation i in invokes.ToArray())
-			{
-				if (i.at > Time.time || !invokes.Contains(i)) continue;
-				if (i.owner == null) { invokes.Remove(i); continue; }
-				if (i.repeat > 0f) i.at += i.repeat;
-				else invokes.Remove(i);
-				MethodInfo m = Messages.Method(i.owner.GetType(), i.method);
-				if (m != null && m.GetParameters().Length == 0) Messages.Send(i.owner, m);
-			}
 		}
 
 		// sleeps so that frames keep to targetFrameRate, Speed times faster; while a WWW is on its way the game waits
@@ -181,13 +162,6 @@ namespace UnityEngine
 			}
 			foreach (Behaviour b in live.ToArray())
 				if (b.onEnabled && !b.destroyed) Messages.Send(b, Messages.Of(b.GetType()).quit);
-		}
-
-		// OnApplicationPause(paused) to every active behaviour, as when the phone leaves or comes back to the game
-		public static void Pause(bool paused)
-		{
-			foreach (Behaviour b in live.ToArray())
-				if (b.onEnabled && !b.destroyed) Messages.Send(b, Messages.Of(b.GetType()).pause, paused);
 		}
 
 		// one console command; its output (or error) text
@@ -279,7 +253,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject r in roots.ToArray()) r.DestroyTree(false);
-			roots.Clear(); live.Clear(); running.Clear(); invokes.Clear(); destroyQueue.Clear(); s_Loads.Clear(); s_Scenes.Clear(); Errors.Clear();
+			roots.Clear(); live.Clear(); running.Clear(); destroyQueue.Clear(); s_Loads.Clear(); s_Scenes.Clear(); Errors.Clear();
 			string line;
 			while (s_Lines.TryDequeue(out line)) { }
 			s_PendingLevel = null;
@@ -287,7 +261,6 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Resources.Reset();
-			PlayerPrefs.Reset();
 			Application.loadedLevelName = string.Empty;
 			Application.targetFrameRate = 60;
 		}

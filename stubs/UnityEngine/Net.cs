@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			Interlocked.Increment(ref pending);
 			Task.Run(async () =>
 			{
@@ -46,7 +45,6 @@ namespace UnityEngine
 			});
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return m_Done; } }
 		public string error { get { return m_Done ? m_Error : null; } }
 		public byte[] bytes { get { return m_Done && m_Bytes != null ? m_Bytes : new byte[0]; } }

@@ -1,8 +1,10 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // Arena (ScArenaMenu), labyrinth (ScLabyrinthMenu) and battle field (ScBattleFieldMenu): from the town's battle popup,
 // through their battles (ScMissionMain, ScUnitMain) and results, against the server stand-in.
+// A new guest is in the first tutorial; its talk does not hold these menus, so the tests only close the start popups.
 public class ArenaLabyrinthTests
 {
 	const string Fixed = "FixedBattle UI/";
@@ -17,80 +19,60 @@ public class ArenaLabyrinthTests
 			&& !ScGameLoading.gGameLoading.objLoadingUI.activeSelf, 120f));
 	}
 
-	// town -> battle popup -> one of its buttons
+	// a new guest in the town, the notice and attendance popups closed, then the battle popup's button
 	static void ToMenu(string btn)
 	{
+		GameRun.ToTown();
+		GameRun.Run("click PopUpMenu/PopUpMenu UI/Notice_PopUp/btn_Confirm", "wait 1", "click PopUpMenu/PopUpMenu UI/Attendance_PopUp/btn_Confirm", "wait 1");
 		GameRun.Run("click Canvas Mgr/TownMenu/TownMenu UI/btn_SelectBattle", "click PopUpMenu/PopUpMenu UI/BattleSelect_PopUp2/" + btn);
 	}
 
-	// the loaded battle from its start button until the result popup path appears
-	static void Fight(string result, bool isLead = false)
+	// the loaded battle, started with the leaders' skills on auto, until the result popup path appears
+	static void Fight(string result)
 	{
 		GameRun.Run("click " + Fixed + "BattleUI/btn_AutoSkill", "click " + Fixed + "BattleUI/btn_GameStart");
-		float fLead = 0f;
-		float t0 = Time.time; float last = 0;
-		Assert.True(Engine.RunUntil(() => {
-			if(Time.time - last > 5f) { last = Time.time; ScUnitMain m = ScUnitMain.guUnitMain; string l = "t=" + (int)(Time.time - t0) + " ws=" + m.GetWaveState() + " F=" + m.GetFriendCount() + " A=" + m.GetAllUnitCount();
-				for(int i = 0; i < m.GetAllUnitCount(); i++) { ScUnit u = m.GetUnit()[i]; l += " [" + i + (u.GetObjUnit() == null ? " null" : (u.GetObjUnit().activeInHierarchy ? "" : " off") + " hp" + (int)u.GetNowHp() + "/" + (int)u.GetMaxHp() + " st" + u.GetState() + " tg" + u.GetTargetIndex() + " " + u.GetObjPos()) + "]"; }
-				System.IO.File.AppendAllText("/tmp/arena-dbg.txt", l + "\n"); }
-			if(isLead && Time.time > fLead && ScUnitMain.guUnitMain.GetWaveState() == 100) { fLead = Time.time + 3f; Lead(); }
-			return GameObject.Find(result) != null; }, 400f));
-	}
-
-	// each unit of the team, touched, then the enemy nearest to it touched: it goes there and fights
-	static void Lead()
-	{
-		ScUnitMain m = ScUnitMain.guUnitMain;
-		for(int i = m.MathStartIndex(); i < m.MathEndIndex(); i++)
-		{
-			ScUnit u = m.GetUnit()[i];
-			if(u.GetIsDead() || u.GetObjUnit() == null || !u.GetObjUnit().activeInHierarchy || u.GetState() == 2)
-				continue;
-			int nNear = -1;
-			for(int j = m.GetFriendCount(); j < m.GetAllUnitCount(); j++)
-			{
-				ScUnit e = m.GetUnit()[j];
-				if(e.GetIsDead() || e.GetObjUnit() == null || !e.GetObjUnit().activeInHierarchy)
-					continue;
-				if(nNear < 0 || Vector3.Distance(u.GetObjPos(), e.GetObjPos()) < Vector3.Distance(u.GetObjPos(), m.GetUnit()[nNear].GetObjPos()))
-					nNear = j;
-			}
-			if(nNear >= 0)
-				GameRun.Run("touch ff" + i, "touch ee" + nNear);
-		}
+		Assert.True(Engine.RunUntil(() => GameObject.Find(result) != null, 400f));
 	}
 
 	[Fact]
 	public void ArenaBattleAgainstAListedOpponentEndsWithTheServersPoints()
 	{
-		GameRun.ToTown();
 		ToMenu("btn_Arena");
+		// the record from 3013: no warm-up game yet, so no rank
 		Assert.Equal("1,000" + ScLoadLanguage.gLoadLanguage.getString("tx_Point"), GameRun.Text(Arena + "ArenaRecord/RecordAtt/tx_AttDefPoint"));
+		Assert.Equal("0/5", GameRun.Text(Arena + "ArenaRecord/RecordAtt/tx_WarmUp"));
+		Assert.Equal(string.Format(ScLoadLanguage.gLoadLanguage.getString("tx_Rank"), "-"), GameRun.Text(Arena + "ArenaRecord/RecordAtt/tx_AttDefRankNow"));
+		GameRun.Run("click " + Arena + "btn_PointInfo");
+		Assert.Equal(ScGData.gData.strArenaPointInfoURL, ScWebView.gScWebview.GetWebview().Url);
+
+		// opponents (5012), the second team, one opponent
 		GameRun.Run("click " + Arena + "btn_Select");
 		Assert.True(Engine.RunUntil(() => GameObject.Find(ArenaStart + "OpponentList/OpponentListScroll/Contents/Opp4") != null, 30f));
-		GameRun.Run("click " + ArenaStart + "OpponentList/OpponentListScroll/Contents/Opp0/btn_Select", "click " + ArenaStart + "btn_BattleStart");
+		GameRun.Run("click " + ArenaStart + "TacticsInfo/btn_Tactics2", "click " + ArenaStart + "OpponentList/OpponentListScroll/Contents/Opp2/btn_Select",
+			"click " + ArenaStart + "btn_BattleStart");
 		string opp = ScUserData.gUserData.strArenaOppID;
 		WaitLoaded("SnBattle");
 		Assert.Equal(opp, GameRun.Text(Fixed + "ArenaInfo/Opponent/tx_Name"));
+		Assert.Equal(1, ScUnitMain.guUnitMain.GetTacticsNum());
 		Fight(Fixed + "ArenaResultPopUp");
 
-		// the server's rule: +20 a win, -10 a loss
+		// the server's rule (5011): +20 a win, -10 a loss
 		bool win = GameRun.Text(Fixed + "ArenaResultPopUp/Result1/tx_AttPoint") == "20";
 		Assert.Equal(win ? "20" : "-10", GameRun.Text(Fixed + "ArenaResultPopUp/Result1/tx_AttPoint"));
 		GameRun.Run("click " + Fixed + "ArenaResultPopUp/Result1/btn_Confirm");
 		Assert.Equal(win ? "1,020" : "990", GameRun.Text(Fixed + "ArenaResultPopUp/Result2/TopInfo/tx_AttPoint"));
 
-		// back to the arena, which shows the new points
+		// back to the arena, which shows the new record
 		GameRun.Run("click " + Fixed + "ArenaResultPopUp/BtnGroup/btn_Opp");
 		WaitLoaded("SnMainMenu");
 		Assert.Equal((win ? "1,020" : "990") + ScLoadLanguage.gLoadLanguage.getString("tx_Point"), GameRun.Text(Arena + "ArenaRecord/RecordAtt/tx_AttDefPoint"));
+		Assert.Equal("1/5", GameRun.Text(Arena + "ArenaRecord/RecordAtt/tx_WarmUp"));
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
 	public void LabyrinthFloorClearedPaysItsFirstRewardThenRepeatsForTheRepeatReward()
 	{
-		GameRun.ToTown();
 		ToMenu("btn_Labyrinth");
 		GameRun.Run("click " + Labyrinth + "LabyrinthList/LabyrinthScroll/Contents/Floor0/btn_List", "click " + Labyrinth + "btn_BattleStart");
 		// a lost floor is fought again (btn_Again) until it is cleared
@@ -101,7 +83,6 @@ public class ArenaLabyrinthTests
 				GameRun.Run("click " + Fixed + "LabyrinthResultPopUp/BtnGroup/btn_Again");
 			WaitLoaded("SnBattle");
 			Fight(Fixed + "LabyrinthResultPopUp");
-			System.IO.File.AppendAllText("/tmp/arena-dbg.txt", "LAB try " + i + " " + ScUserData.gUserData.nLabyrinth_num + "\n");
 		}
 		Assert.Equal("B1", GameRun.Text(Fixed + "LabyrinthResultPopUp/Floor/tx_FloorNum"));
 		Assert.Equal("x" + ScGData.gData.nLabyrinthFirstRewardAmount[0], GameRun.Text(Fixed + "LabyrinthResultPopUp/RewardPopUp/tx_Amount"));
@@ -109,8 +90,8 @@ public class ArenaLabyrinthTests
 		WaitLoaded("SnMainMenu");
 
 		// the cleared floor, repeated after the confirm popup: a won repeat pays the repeat reward and starts the next fight by itself
-		ToMenu("btn_Labyrinth");
-		GameRun.Run("click " + Labyrinth + "LabyrinthList/LabyrinthScroll/Contents/Floor0/btn_List", "click " + Labyrinth + "btn_Repeat",
+		GameRun.Run("click Canvas Mgr/TownMenu/TownMenu UI/btn_SelectBattle", "click PopUpMenu/PopUpMenu UI/BattleSelect_PopUp2/btn_Labyrinth",
+			"click " + Labyrinth + "LabyrinthList/LabyrinthScroll/Contents/Floor0/btn_List", "click " + Labyrinth + "btn_Repeat",
 			"click PopUpMenu/PopUpMenu UI/Base_PopUp/ConfirmButton/btn_Confirm_Ok");
 		WaitLoaded("SnBattle");
 		Fight(Fixed + "LabyrinthResultPopUp/RewardPopUp");
@@ -124,12 +105,14 @@ public class ArenaLabyrinthTests
 	[Fact]
 	public void BattleFieldStageRunsToItsResultAndBackToTheTown()
 	{
-		GameRun.ToTown();
 		ToMenu("btn_BattleField");
 		GameRun.Run("click " + Field + "BattleFieldList/BattleFieldScroll/Contents/Floor0/btn_List", "click " + Field + "btn_BattleStart");
 		WaitLoaded("SnBattle");
-		Fight(Fixed + "BattleFieldResultPopUp", true);
-		System.IO.File.AppendAllText("/tmp/arena-dbg.txt", "BF reward=" + (GameObject.Find(Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup") != null) + "\n" + Engine.Command("show " + Fixed + "BattleFieldResultPopUp") + "\n");
+		// the groups' formation types (3401) follow the groups the client reads (ScGData.nMaxBossStage + 1): indices of its 10 formations
+		int[] types = (int[])typeof(ScUnitMain).GetField("nBattleFieldEnemyDeployType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ScUnitMain.guUnitMain);
+		Assert.Equal(ScGData.nMaxBossStage + 1, types.Length);
+		Assert.All(types, t => Assert.InRange(t, 0, 9));
+		Fight(Fixed + "BattleFieldResultPopUp");
 		Assert.Equal(ScGData.gData.strBattleFieldName[0], GameRun.Text(Fixed + "BattleFieldResultPopUp/PopUp/TextGroup/tx_Name"));
 		if(GameObject.Find(Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup") != null)
 			GameRun.Run("click " + Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup/btn_Confirm");

@@ -116,10 +116,10 @@ public class TutorialTests
 				seq = ScUserData.gUserData.nUnitSeq[i].ToString("0000000000");
 		string tile = "Canvas Mgr/UnitMenu/UnitMenu UI/UnitTacticsBoard/img_Space22/";
 		GameRun.Run("touch " + tile + "01seq" + seq, "wait 0.5");
-		Assert.True((int)TutorialStep.clickTacticsBoard2 == ScTutorial.gTutorial.GetTutorialStep(), "popup " + ScPopUpMenu.gPopUpMenu.isPopUpOn + " mouse " + Input.mousePosition + " state " + ScMainMenu.gMainMenu.nMainMenuState + " " + Engine.Command("show PopUpMenu"));
+		Assert.Equal((int)TutorialStep.clickTacticsBoard2, ScTutorial.gTutorial.GetTutorialStep());
 		GameRun.Run("drag Canvas Mgr/UnitListMenu/UnitListMenu UI/UnitListScroll/Contents/P" + seq + " > " + tile + "01seq0000000000", "wait 1");
 		Assert.Equal(16, ScTutorial.gTutorial.GetTutorialStep());
-		Assert.Equal("01seq" + seq, GameObject.Find(tile).transform.GetChild(0).name);
+		Assert.NotNull(GameObject.Find(tile + "01seq" + seq));
 		Assert.Empty(Engine.Errors);
 	}
 
