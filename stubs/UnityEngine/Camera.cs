@@ -28,8 +28,12 @@ namespace UnityEngine
 
 		static float UnitsPerPixel { get { return 10f / Screen.height; } }
 
+		// the camera whose point the next 2D raycast starts from
+		internal static Camera rayFrom;
+
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
+			rayFrom = this;
 			Vector3 local = new Vector3((p.x - Screen.width * 0.5f) * UnitsPerPixel, (p.y - Screen.height * 0.5f) * UnitsPerPixel, p.z);
 			return transform.position + transform.rotation * local;
 		}

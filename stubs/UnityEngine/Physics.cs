@@ -1,5 +1,5 @@
 // Stands in for Unity's physics: colliders keep their settings, nothing is simulated. A raycast hits only what the
-// console's `touch PATH` tapped in this frame, and nothing otherwise.
+// console's `touch PATH` tapped in this frame, and nothing otherwise; a 2D one from a menu's camera only within that menu.
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -55,10 +55,13 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
+		// a menu camera (a child of its menu) sees only its own menu's objects
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			GameObject go = Input.tapped;
-			if (go == null) return new RaycastHit2D();
+			Transform menu = Camera.rayFrom != null ? Camera.rayFrom.transform.parent : null, t = go != null ? go.transform : null;
+			while (menu != null && t != null && t != menu) t = t.parent;
+			if (t == null) return new RaycastHit2D();
 			Collider2D c = (Collider2D)go.Get(typeof(Collider2D), false) ?? go.AddComponent<Collider2D>();
 			return new RaycastHit2D { m_Collider = c.enabled ? c : null };
 		}

@@ -3,8 +3,8 @@ using Xunit;
 
 // Units and items (jobs.md §2.E, §2.F), from the town as a player would, against the server stand-in.
 // A new account is in the tutorial, which lets the unit list and the board take no touch; the town is reached past it the way
-// its last step ends it (ScTutorial: nTutorial 3, then 3210 to the server). Awakening (a drag onto the material slot) and
-// evolution (a tap that no menu camera's ray hits) take input the console's tap can't give, so they have no job test here.
+// its last step ends it (ScTutorial: nTutorial 3, then 3210 to the server). Awakening takes its material by a drag onto the
+// material slot (the console's `drag`), evolution by a tap on the unit list that the evolution camera's ray doesn't hit.
 public class UnitItemTests
 {
 	const string Pop = "PopUpMenu/PopUpMenu UI/";
@@ -206,6 +206,61 @@ public class UnitItemTests
 		Assert.Equal(U.nNowAllUnitNum - 1, ScGData.gData.nCharaDetailNum);
 		GameRun.Run("click Canvas Mgr/TopMenu/TopMenu UI/btn_Return");
 		Assert.NotNull(GameObject.Find(Card + U.nUnitSeq[U.nNowAllUnitNum - 1]));
+		Assert.Equal(10000 - price, Number(Gold));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AwakeningFeedsTheMaterialDraggedOntoItsSlot()
+	{
+		Town();
+		Units();
+		int leader = Unit(0), free = Unit(99), seq = U.nUnitSeq[leader], mat = U.nUnitSeq[free];
+		// awakening takes units of the top grade, which a new account has not got: as if fusions had made them so
+		U.nGrade[leader] = U.nGrade[free] = 5;
+		Tap(leader);
+		GameRun.Run("click " + Detail + "btn_Awakening");
+		int price = ScGData.gData.nUnitAwakPrice[0];
+		GameRun.Run("drag " + Card + mat + " > Canvas Mgr/UnitAwakeningMenu/UnitAwakeningMenu UI/img_BG4");
+		Engine.RunFor(0.5f);
+		Assert.True(ScAwakeningMenu.gAwakening.isUseCard);
+		GameRun.Run("click Canvas Mgr/UnitAwakeningMenu/UnitAwakeningMenu UI/btn_Awakening");
+		Settle();
+
+		leader = System.Array.IndexOf(U.nUnitSeq, seq);
+		Assert.Equal(ScGData.gData.nUnitAwakIDPer2, U.nAwakeningExp[leader]);
+		Assert.Equal(4, U.nNowAllUnitNum);
+		Assert.Null(GameObject.Find(Card + mat));
+		Assert.Equal(10000 - price, Number(Gold));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EvolutionTurnsTheUnitIntoItsNextGradeForTwoMaterials()
+	{
+		Town();
+		Units();
+		int leader = Unit(0), c = Unit(2), d = Unit(3), seq = U.nUnitSeq[leader], id = U.nID[leader], a = U.nUnitSeq[c], b = U.nUnitSeq[d];
+		OutOfTeams(c);
+		OutOfTeams(d);
+		// evolution takes three units of a grade at +5 and Lv 30, which a new account has not got: as if the battles had made them so
+		foreach(int k in new[] { leader, c, d })
+		{
+			U.nLv[k] = 30;
+			U.nPowerUpNum[k] = 5;
+		}
+		Tap(leader);
+		GameRun.Run("click " + Detail + "btn_Evolution");
+		int price = ScEvolutionMenu.gEvolutionMenu.nPrice;
+		Tap(c);
+		Tap(d);
+		GameRun.Run("click Canvas Mgr/UnitEvolutionMenu/UnitEvolutionMenu UI/btn_Evolution");
+		Settle(Pop + "UnitGacha_PopUp/btn_Confirm");
+
+		Assert.Equal(3, U.nNowAllUnitNum);
+		Assert.Null(GameObject.Find(Card + a));
+		Assert.Null(GameObject.Find(Card + b));
+		Assert.Equal(id + 1, U.nID[System.Array.IndexOf(U.nUnitSeq, seq)]);
 		Assert.Equal(10000 - price, Number(Gold));
 		Assert.Empty(Engine.Errors);
 	}

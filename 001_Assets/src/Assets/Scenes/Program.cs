@@ -85,6 +85,7 @@ public static class Program
 			"UnitMenu/UnitMenu UI", "UnitMenu/UnitMenu Camera", "ShopMenu/ShopMenu UI", "ShopMenu/ShopMenu Camera",
 			"BattleSelectMenu/BattleSelectMenu UI", "BattleSelectMenu/BattleSelectMenu Camera",
 			"UnitPowerUpMenu/UnitPowerUpMenu UI", "UnitFusionMenu/UnitFusionMenu UI", "UnitAwakeningMenu/UnitAwakeningMenu UI",
+			"UnitAwakeningMenu/UnitAwakeningMenu UI/img_BG4",
 			"UnitEvolutionMenu/UnitEvolutionMenu UI", "UnitListMenu/UnitListMenu UI", "UnitListMenu/UnitListMenu Camera",
 			"ResultEffect/ResultEffect UI", "EquipMenu/EquipMenu UI", "ItemList", "ItemPowerUpMenu/ItemPowerUpMenu UI",
 			"NormalQuestMenu/NormalQuestMenu UI", "PeriodQuestMenu/PeriodQuestMenu UI", "MailMenu/MailMenu UI", "FriendMenu/FriendMenu UI",
@@ -96,6 +97,8 @@ public static class Program
 		// of the first formation's second unit, and the unit list's first card at the top of its contents
 		Make(canvas, "UnitMenu/UnitMenu UI/UnitTacticsBoard/img_Space22").transform.position = new Vector3(255f, 437f, 0f);
 		Make(canvas, "UnitListMenu/UnitListMenu UI/UnitListScroll/Contents").transform.position = new Vector3(894f, 472f, 0f);
+		// the unit card prefab's selection mark, hidden until a menu selects the card
+		Make(Resources.Load("Prefebs/SnMenu/pfUnitListCard") as GameObject, "img_Select").SetActive(false);
 
 		GameObject town = new GameObject("TownUnitPos");
 		GameObject visit = new GameObject("VisitUnitPos");

@@ -158,6 +158,8 @@ public class ScUnitListMenu : MonoBehaviour {
 	public void ProcButton(){
 		if(Input.GetMouseButton(0)&&ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count-1]==1){
  			ScUnitMenu.gUnitMenu.HaveUnitDowningSub();
+		}else if(Input.GetMouseButton(0)&&ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count-1]==7){
+			ScAwakeningMenu.gAwakening.ButtonDowning();
 		}
 	}
 
