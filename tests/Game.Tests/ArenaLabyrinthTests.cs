@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Arena (ScArenaMenu), labyrinth (ScLabyrinthMenu) and battle field (ScBattleFieldMenu): from the town's battle popup,
@@ -103,7 +105,7 @@ public class ArenaLabyrinthTests
 	}
 
 	[Fact]
-	public void BattleFieldStageRunsToItsResultAndBackToTheTown()
+	public void BattleFieldFirstStageWonShowsItsStarsAndMailsItsBoxOneAStar()
 	{
 		ToMenu("btn_BattleField");
 		GameRun.Run("click " + Field + "BattleFieldList/BattleFieldScroll/Contents/Floor0/btn_List", "click " + Field + "btn_BattleStart");
@@ -112,13 +114,19 @@ public class ArenaLabyrinthTests
 		int[] types = (int[])typeof(ScUnitMain).GetField("nBattleFieldEnemyDeployType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ScUnitMain.guUnitMain);
 		Assert.Equal(ScGData.nMaxBossStage + 1, types.Length);
 		Assert.All(types, t => Assert.InRange(t, 0, 9));
-		Fight(Fixed + "BattleFieldResultPopUp");
+		// the first field's weak melee groups reach the protected unit, which beats them all in time: a win's reward popup
+		Fight(Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup");
 		Assert.Equal(ScGData.gData.strBattleFieldName[0], GameRun.Text(Fixed + "BattleFieldResultPopUp/PopUp/TextGroup/tx_Name"));
-		if(GameObject.Find(Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup") != null)
-			GameRun.Run("click " + Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup/btn_Confirm");
-		GameRun.Run("click " + Fixed + "BattleFieldResultPopUp/PopUp/BtnGroup/btn_MainMenu");
+		int stars = Enumerable.Range(0, 3).Count(i => GameObject.Find(Fixed + "BattleFieldResultPopUp/PopUp/StarGroup/img_Star" + i).GetComponent<Image>().sprite.name == "Img_Star1");
+		Assert.InRange(stars, 1, 3);
+		// the server (3402) mails the field's box, one a star
+		Assert.Equal("x" + stars, GameRun.Text(Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup/tx_Amount"));
+		GameRun.Run("click " + Fixed + "BattleFieldResultPopUp/PopUp/RewardGroup/btn_Confirm", "click " + Fixed + "BattleFieldResultPopUp/PopUp/BtnGroup/btn_MainMenu");
 		WaitLoaded("SnMainMenu");
-		Assert.NotNull(GameObject.Find("Canvas Mgr/TownMenu/TownMenu UI"));
+		GameRun.Run("click Canvas Mgr/TownMenu/TownMenu UI/btn_Mail", "wait 2", "click Canvas Mgr/MailMenu/MailMenu UI/btn_Tab_Gacha");
+		Transform mails = GameObject.Find("Canvas Mgr/MailMenu/MailMenu UI/MailListScroll/Contents").transform;
+		Transform box = Enumerable.Range(0, mails.childCount).Select(i => mails.GetChild(i)).Single(m => m.gameObject.activeSelf);
+		Assert.Contains("<color=#ff6506>" + stars + "</color>", box.FindChild("tx_MailMain").GetComponent<Text>().text);
 		Assert.Empty(Engine.Errors);
 	}
 }
