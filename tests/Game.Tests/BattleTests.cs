@@ -71,16 +71,6 @@ public class BattleTests
 		return RunBattle(() => GameObject.Find(Fixed + "ResultPopUp2") != null, 400f);
 	}
 
-	static int Alive(bool isFriend)
-	{
-		ScUnitMain main = ScUnitMain.guUnitMain;
-		int n = 0;
-		for(int i = isFriend ? 0 : main.GetFriendCount(); i < (isFriend ? main.GetFriendCount() : main.GetAllUnitCount()); i++)
-			if(main.GetUnit()[i].GetObjUnit() != null && main.GetUnit()[i].GetObjUnit().activeInHierarchy && !main.GetUnit()[i].GetIsDead())
-				n++;
-		return n;
-	}
-
 	static int NetCall()
 	{
 		return (int)typeof(ScNetMgr).GetField("_nNetCallNum", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ScNetMgr.guNetMgr);
@@ -124,8 +114,8 @@ public class BattleTests
 			return GameObject.Find(Fixed + "ResultPopUp2") != null;
 		}, 400f));
 		Assert.True(fMelee > 0f && fMelee < 3f, "melee strikes from " + fMelee);
-		Assert.True(Alive(true) > 0);
-		Assert.Equal(0, Alive(false));
+		Assert.True(GameRun.Alive(true) > 0);
+		Assert.Equal(0, GameRun.Alive(false));
 		// stage 0 pays 100 gold and 10 EXP (4200); the red flag went on the start (4002)
 		Assert.Equal("100", GameRun.Text(Fixed + "ResultPopUp/tx_Gold"));
 		Assert.Equal("10", GameRun.Text(Fixed + "ResultPopUp/tx_UserExp"));

@@ -82,6 +82,17 @@ static class GameRun
 		}
 	}
 
+	// the battle's units of one side still standing
+	public static int Alive(bool isFriend)
+	{
+		ScUnitMain main = ScUnitMain.guUnitMain;
+		int n = 0;
+		for(int i = isFriend ? 0 : main.GetFriendCount(); i < (isFriend ? main.GetFriendCount() : main.GetAllUnitCount()); i++)
+			if(main.GetUnit()[i].GetObjUnit() != null && main.GetUnit()[i].GetObjUnit().activeInHierarchy && !main.GetUnit()[i].GetIsDead())
+				n++;
+		return n;
+	}
+
 	public static string Text(string path)
 	{
 		return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;

@@ -30,16 +30,6 @@ public class TutorialTests
 		}, 400f));
 	}
 
-	static int Alive(bool isFriend)
-	{
-		ScUnitMain main = ScUnitMain.guUnitMain;
-		int n = 0;
-		for(int i = isFriend ? 0 : main.GetFriendCount(); i < (isFriend ? main.GetFriendCount() : main.GetAllUnitCount()); i++)
-			if(main.GetUnit()[i].GetObjUnit() != null && main.GetUnit()[i].GetObjUnit().activeInHierarchy && !main.GetUnit()[i].GetIsDead())
-				n++;
-		return n;
-	}
-
 	[Fact]
 	public void NewGuestsTutorialGoesFromTheTownThroughItsBattleToTheServer()
 	{
@@ -77,16 +67,16 @@ public class TutorialTests
 		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_Tutorial4_0"), GameRun.Text("GData/Tutorial UI/tx_Talk"));
 
 		// its units are the first tactics only: the other tactics buttons cannot empty the field
-		int nFriend = Alive(true);
+		int nFriend = GameRun.Alive(true);
 		Assert.True(nFriend > 0);
 		GameRun.Run("click " + Fixed + "BattleUI/btn_Tactics/btn_Tactics2");
 		Assert.Equal(0, ScUnitMain.guUnitMain.GetTacticsNum());
-		Assert.Equal(nFriend, Alive(true));
+		Assert.Equal(nFriend, GameRun.Alive(true));
 
 		// a battle the new player wins
 		GameRun.Run(Next, "click " + Fixed + "BattleUI/btn_GameStart");
 		RunToResult();
-		Assert.Equal(0, Alive(false));
+		Assert.Equal(0, GameRun.Alive(false));
 		GameRun.Run("click " + Fixed + "ResultPopUp2/btn_Group/btn_Main");
 		WaitLoaded("SnMainMenu");
 		Assert.Equal(0, ScUserData.gUserData.nTutorial);
