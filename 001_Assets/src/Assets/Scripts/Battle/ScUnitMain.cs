@@ -1482,10 +1482,17 @@ public partial class ScUnitMain : MonoBehaviour
 		yield return StartCoroutine(PlayScenario(nID));
 	}
 
-	// 서버에 보내기 전 앞부분: 언어=0=0=0=유저seq=유저ID
-	string GetResultHeader()
+	// 결과 보내기: 앞부분(언어=0=0=0=유저seq=유저ID) 뒤에 값들, 답이 올 때까지
+	IEnumerator SendResult(string strFields, int nCallNum)
 	{
-		return ScClientSaveData.gSaveData.nClientSaveData[2, 13].ToString() + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID;
+		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
+			yield return null;
+
+		ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13].ToString() + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=" + strFields, true, nCallNum);
+		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
+
+		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
+			yield return null;
 	}
 
 	// 재화 (데이터 0~3, 한글 0)
@@ -1527,14 +1534,7 @@ public partial class ScUnitMain : MonoBehaviour
 				nRank = 1;
 		}
 
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
-
-		ScNetMgr.guNetMgr.SetNetCallData(GetResultHeader() + "=" + ScUserData.gUserData.nClickMapNum + "=" + nWin + "=" + nRank + "=" + _nTacticsNum + "=", true, 4200);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
+		yield return SendResult(ScUserData.gUserData.nClickMapNum + "=" + nWin + "=" + nRank + "=" + _nTacticsNum + "=", 4200);
 
 		// 재화, 유저 레벨/경험치, 얻은 골드/유저 경험치/유닛 경험치
 		SetResultMoney();
@@ -1585,14 +1585,7 @@ public partial class ScUnitMain : MonoBehaviour
 				nAllKill += _uUnit[i].GetKillNum();
 		}
 
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
-
-		ScNetMgr.guNetMgr.SetNetCallData(GetResultHeader() + "=" + ScUserData.gUserData.strArenaOppID + "=" + nWin + "=" + nAllKill + "=", true, 5011);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
+		yield return SendResult(ScUserData.gUserData.strArenaOppID + "=" + nWin + "=" + nAllKill + "=", 5011);
 
 		// 공격 포인트, 얻은 포인트, 얻은 메달, 연승, 연승 보너스 메달, 메달
 		ScUserData.gUserData.nArenaAttPoint = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[0]);
@@ -1673,14 +1666,7 @@ public partial class ScUnitMain : MonoBehaviour
 		int nWin = _isBattleResult ? 1 : 0;
 		int nFloor = ScUserData.gUserData.nClickMapNum;
 
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
-
-		ScNetMgr.guNetMgr.SetNetCallData(GetResultHeader() + "=" + nFloor + "=" + nWin + "=", true, 3302);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
+		yield return SendResult(nFloor + "=" + nWin + "=", 3302);
 
 		// 재화, 보상 ID, 보상 개수, 미궁 진행
 		SetResultMoney();
@@ -1736,14 +1722,7 @@ public partial class ScUnitMain : MonoBehaviour
 				_nBattleFieldRating++;
 		}
 
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
-
-		ScNetMgr.guNetMgr.SetNetCallData(GetResultHeader() + "=" + ScUserData.gUserData.nClickMapNum + "=" + nWin + "=" + _nBattleFieldRating + "=" + _nNowBattleFieldUnitGroup + "=", true, 3402);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-
-		while(!ScNetMgr.guNetMgr.GetIsServerComplete())
-			yield return null;
+		yield return SendResult(ScUserData.gUserData.nClickMapNum + "=" + nWin + "=" + _nBattleFieldRating + "=" + _nNowBattleFieldUnitGroup + "=", 3402);
 
 		// 재화, 보상 ID, 보상 개수
 		SetResultMoney();
