@@ -246,7 +246,7 @@ namespace UnityEngine
 			if (!go.m_Active) return;
 			Text t = (Text)go.Get(typeof(Text), false);
 			if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) sb.Append(path).Append(": ").Append(t.text.Replace("\n", "\\n")).Append('\n');
-			foreach (Transform c in go.transform.children.ToArray()) Show(c.gameObject, path + "/" + c.gameObject.name, sb);
+			foreach (Transform c in go.transform.children.ToArray()) Show(c.gameObject, path + "/" + c.gameObject.Step, sb);
 		}
 
 		// destroys every object and forgets the scenes, time, input and pending commands, for a clean start

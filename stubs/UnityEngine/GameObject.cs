@@ -156,9 +156,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		// a step of a path: a name, or "name#n" for the n-th active child of that name; a name's ending spaces may be left out
 		GameObject ActiveChild(string name)
 		{
-			foreach (Transform t in m_Transform.children) if (t.go.m_Active && t.go.name == name) return t.go;
+			int n, h = name.LastIndexOf('#');
+			if (h > 0 && int.TryParse(name.Substring(h + 1), out n)) name = name.Substring(0, h);
+			else n = 1;
+			foreach (Transform t in m_Transform.children)
+				if (t.go.m_Active && (t.go.name == name || t.go.name.TrimEnd() == name) && --n == 0) return t.go;
 			return null;
 		}
 
@@ -217,6 +222,21 @@ namespace UnityEngine
 			else Engine.roots.Remove(this);
 		}
 
-		internal string Path { get { return m_Transform.m_Parent == null ? name : m_Transform.m_Parent.go.Path + "/" + name; } }
+		internal string Path { get { return m_Transform.m_Parent == null ? name : m_Transform.m_Parent.go.Path + "/" + Step; } }
+
+		// its step in a path: the name, with "#n" when it is the n-th active child of that name (from the second on)
+		internal string Step
+		{
+			get
+			{
+				int n = 0;
+				foreach (Transform t in m_Transform.m_Parent.children)
+				{
+					if (t.go.m_Active && t.go.name == name) n++;
+					if (t.go == this) break;
+				}
+				return n > 1 ? name + "#" + n : name;
+			}
+		}
 	}
 }

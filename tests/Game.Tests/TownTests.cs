@@ -453,7 +453,7 @@ public class TownTests
 		GameRun.Run("click " + F + "AddFriend/btn_WaitingRequest");
 		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_RequestNum"));
 
-		// sent again, refused by the other (the prefab names the button "btn_Refusal ", which a console line cannot end with)
+		// sent again, refused by the other (the prefab names the button "btn_Refusal ")
 		Search(nameB);
 		GameRun.Run("click " + add);
 		WaitServer();
@@ -461,7 +461,7 @@ public class TownTests
 		CloseTownPopUps();
 		OpenAddFriend();
 		Assert.Equal("1/30", GameRun.Text(F + "AddFriend/tx_AcceptedNum"));
-		GameObject.Find(F + "AddFriend/WaitingAcceptedListScroll/Contents/0/btn_Refusal ").GetComponent<Button>().onClick.Invoke();
+		GameRun.Run("click " + F + "AddFriend/WaitingAcceptedListScroll/Contents/0/btn_Refusal");
 		WaitServer();
 		Assert.Equal("0/30", GameRun.Text(F + "AddFriend/tx_AcceptedNum"));
 		LogIn(idB);
