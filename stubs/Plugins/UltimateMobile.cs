@@ -1,8 +1,7 @@
 // Stands in for Stan's Assets Ultimate Mobile (SA.Common.Pattern.Singleton<T> and the UM_ types): push registration
-// answers a device id made from this machine's name; local notifications are kept in a list; the game service's
+// answers a device id made from this machine's name; local notifications and their cancel are printed; the game service's
 // player is signed out (empty id) until Connect signs it in. Nothing is sent anywhere.
 using System;
-using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using SA.Common.Pattern;
@@ -50,9 +49,6 @@ public class UM_NotificationController : Singleton<UM_NotificationController>
 
 	public static event Action<UM_PushRegistrationResult> OnPushIdLoadResult;
 
-	// the scheduled local notifications
-	public readonly List<(int id, string title, string message, DateTime fireDate)> LocalNotifications = new List<(int, string, string, DateTime)>();
-
 	// this machine's id, the same on every run
 	internal static string DeviceId(int length)
 	{
@@ -67,11 +63,11 @@ public class UM_NotificationController : Singleton<UM_NotificationController>
 
 	public int ScheduleLocalNotification(string title, string message, int seconds)
 	{
-		LocalNotifications.Add((++lastId, title, message, DateTime.Now.AddSeconds(seconds)));
+		Console.WriteLine("ScheduleLocalNotification " + ++lastId + " in " + seconds + "s: " + title + ": " + message);
 		return lastId;
 	}
 
-	public void CancelAllLocalNotifications() { LocalNotifications.Clear(); }
+	public void CancelAllLocalNotifications() { Console.WriteLine("CancelAllLocalNotifications"); }
 }
 
 public class UM_PlayerTemplate

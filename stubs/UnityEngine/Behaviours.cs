@@ -1,5 +1,5 @@
 // Stands in for Unity's MonoBehaviour and its messages: Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
-// OnDestroy and OnApplicationQuit are found by reflection (private ones too) and sent as Unity does.
+// OnDestroy, OnApplicationPause and OnApplicationQuit are found by reflection (private ones too) and sent as Unity does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,7 +38,7 @@ namespace UnityEngine
 		static readonly Dictionary<Type, Messages> s_All = new Dictionary<Type, Messages>();
 		static readonly Type[] s_None = new Type[0];
 
-		internal MethodInfo awake, onEnable, onDisable, start, update, lateUpdate, onDestroy, quit;
+		internal MethodInfo awake, onEnable, onDisable, start, update, lateUpdate, onDestroy, pause, quit;
 		internal bool live;	// has a message sent to all: kept in Engine.live
 
 		internal static Messages Of(Type t)
@@ -49,9 +49,10 @@ namespace UnityEngine
 			{
 				awake = Find(t, "Awake", s_None), onEnable = Find(t, "OnEnable", s_None), onDisable = Find(t, "OnDisable", s_None),
 				start = Find(t, "Start", s_None), update = Find(t, "Update", s_None), lateUpdate = Find(t, "LateUpdate", s_None),
-				onDestroy = Find(t, "OnDestroy", s_None), quit = Find(t, "OnApplicationQuit", s_None)
+				onDestroy = Find(t, "OnDestroy", s_None), pause = Find(t, "OnApplicationPause", new Type[] { typeof(bool) }),
+				quit = Find(t, "OnApplicationQuit", s_None)
 			};
-			m.live = m.start != null || m.update != null || m.lateUpdate != null || m.quit != null;
+			m.live = m.start != null || m.update != null || m.lateUpdate != null || m.pause != null || m.quit != null;
 			return s_All[t] = m;
 		}
 

@@ -207,6 +207,13 @@ namespace UnityEngine
 					if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) return "not a number: " + arg;
 					RunFor(s);
 					return "";
+				case "pause":
+					float p;
+					if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out p)) return "not a number: " + arg;
+					Pause(true);
+					Thread.Sleep(TimeSpan.FromSeconds(p));
+					Pause(false);
+					return "";
 				case "show":
 					if (arg.Length > 0 && go == null) return "not found: " + arg;
 					StringBuilder sb = new StringBuilder();
@@ -217,8 +224,15 @@ namespace UnityEngine
 					Application.Quit();
 					return "";
 				default:
-					return "unknown command: " + cmd + " (click, type, touch, drag FROM > TO, key escape, wait, show, quit)";
+					return "unknown command: " + cmd + " (click, type, touch, drag FROM > TO, key escape, wait, pause, show, quit)";
 			}
+		}
+
+		// OnApplicationPause to every enabled behaviour: the game goes to the background, or comes back
+		static void Pause(bool isPaused)
+		{
+			foreach (Behaviour b in live.ToArray())
+				if (b.onEnabled && !b.destroyed) Messages.Send(b, Messages.Of(b.GetType()).pause, isPaused);
 		}
 
 		// "type PATH TEXT": PATH is the longest start of the line that names an active object

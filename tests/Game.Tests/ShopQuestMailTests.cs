@@ -125,7 +125,7 @@ public class ShopQuestMailTests
 	}
 
 	[Fact]
-	public void FreePickGivesAUnitAndWaitsADay()
+	public void FreePickGivesAUnitAndWaitsADayThatAPushNotifies()
 	{
 		ToTown();
 		int units = ScUserData.gUserData.nNowAllUnitNum;
@@ -135,6 +135,16 @@ public class ShopQuestMailTests
 		Assert.Equal("100", Shards());
 		Assert.StartsWith("23 h", GameRun.Text(List + "List_Free/ii13/btn_Watch/tx_Timer"));
 		Assert.StartsWith("not interactable", Engine.Command("click " + List + "List_Free/ii13/btn_Watch"));
+
+		// in the background with the push alarm on (as installed) the pick is notified; back, the time away is off the wait
+		int left = ScShopMenu.gShopMenu.nFreePickSeconds.Max();
+		TextWriter console = System.Console.Out;
+		StringWriter printed = new StringWriter();
+		System.Console.SetOut(printed);
+		try { GameRun.Run("pause 2"); }
+		finally { System.Console.SetOut(console); }
+		Assert.Contains(ScLoadLanguage.gLoadLanguage.getString("tx_TimeToPick"), printed.ToString());
+		Assert.True(ScShopMenu.gShopMenu.nFreePickSeconds.Max() <= left - 2);
 		Assert.Empty(Engine.Errors);
 	}
 
