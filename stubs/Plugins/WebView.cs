@@ -1,4 +1,5 @@
-// Stands in for the unity-webview plug-in (WebViewObject): keeps the addresses it was given, renders nothing.
+// Stands in for the unity-webview plug-in (WebViewObject): keeps the addresses it was given and prints each as
+// Application.OpenURL does, renders nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +10,11 @@ public class WebViewObject : MonoBehaviour
 	// the address shown now
 	public string Url { get { return history.Count > 0 ? history[history.Count - 1] : null; } }
 
-	public void LoadURL(string url) { history.Add(url); }
+	public void LoadURL(string url)
+	{
+		history.Add(url);
+		System.Console.WriteLine("LoadURL " + url);
+	}
 
 	public bool CanGoBack() { return history.Count > 1; }
 
