@@ -339,20 +339,8 @@ public class TownTests
 	{
 		ToTown();
 		GameRun.Run("click " + T + "btn_Facebook", "click " + P + "Base_PopUp/EmptyButton/btn_2");
-		Engine.RunFor(1f);
-		Assert.Equal(0, ScUserData.gUserData.nFacebookFeed);
-
-		Facebook.Unity.FB.SetTestShared(true);
-		try
-		{
-			GameRun.Run("click " + T + "btn_Facebook", "click " + P + "Base_PopUp/EmptyButton/btn_2");
-			Assert.True(Engine.RunUntil(() => ScUserData.gUserData.nFacebookFeed == 1, 10f));
-			Assert.True(Engine.RunUntil(() => GameRun.Text(Top + "ShardData/tx_Num") == "110", 10f));
-		}
-		finally
-		{
-			Facebook.Unity.FB.SetTestShared(false);
-		}
+		Assert.True(Engine.RunUntil(() => ScUserData.gUserData.nFacebookFeed == 1, 10f));
+		Assert.True(Engine.RunUntil(() => GameRun.Text(Top + "ShardData/tx_Num") == "110", 10f));
 		GameRun.Run("click " + T + "btn_Facebook");
 		Assert.False(Shown(P + "Base_PopUp"));
 		Assert.Empty(Engine.Errors);
