@@ -3,8 +3,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The tutorial of a new account: the town's first steps, its battle, the server told; the replay battle of the town's
-// tutorial button; the step rules: a step moves on only at the hook that expects it; ExitTutorialStep ends it and tells the server.
+// The tutorial of a new account: the town's first steps, its battle, the server told, its town steps to the end and back to
+// the town; the replay battle of the town's tutorial button; the step rules: a step moves on only at the hook that expects
+// it; ExitTutorialStep ends it and tells the server.
 public class TutorialTests
 {
 	const string Town = "Canvas Mgr/TownMenu/TownMenu UI/";
@@ -52,6 +53,30 @@ public class TutorialTests
 		Assert.Equal(2, ScUserData.gUserData.nTutorial);
 		Assert.True(Engine.RunUntil(() => GameObject.Find("GData/Tutorial UI/tx_Talk") != null, 10f));
 		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_Tutorial2_0"), GameRun.Text("GData/Tutorial UI/tx_Talk"));
+
+		// the town's steps to the last one, as its texts ask: the team board, a card's details and power-up, the shop's buys
+		string[] seq = new string[5];
+		for(int i = 0; i < ScUserData.gUserData.nNowAllUnitNum; i++)
+			seq[System.Math.Min(ScUserData.gUserData.nTeamOrder[0, i], 4)] = ScUserData.gUserData.nUnitSeq[i].ToString();
+		string tile = "Canvas Mgr/UnitMenu/UnitMenu UI/UnitTacticsBoard/img_Space22/01seq", card = "Canvas Mgr/UnitListMenu/UnitListMenu UI/UnitListScroll/Contents/P";
+		string shop = "click Canvas Mgr/ShopMenu/ShopMenu UI/", buy = "click " + PopUp + "ShopBuy_PopUp/btn_Ok", gacha = "click " + PopUp + "UnitGacha_PopUp/btn_Confirm";
+		string alarm = "click " + PopUp + "Quest_Alram/btn_Ok", ok = "click " + PopUp + "Base_PopUp/btn_Base_Ok", back = "click Canvas Mgr/TopMenu/TopMenu UI/btn_Return";
+		Assert.True(Engine.RunUntil(() => GameObject.Find(PopUp + "Attendance_PopUp") != null, 30f));
+		GameRun.Run("wait 1", "click " + PopUp + "Attendance_PopUp/btn_Confirm", "wait 1", Next, "click " + Town + "btn_UnitMenu", "wait 1", Next, "wait 0.5",
+			"touch " + tile + seq[1], "wait 0.5", "drag " + card + seq[1] + " > " + tile + "0000000000", "wait 1", Next, "wait 0.5", "touch " + card + seq[0], "wait 4",
+			Next, "click Canvas Mgr/UnitMenuDetails/UnitMenuDetails UI/UnitDetailsInfo/btn_Powerup", "wait 0.5", "touch " + card + seq[4], "wait 0.5",
+			"click " + PopUp + "Base_PopUp/ConfirmButton/btn_Confirm_Ok", "wait 0.5", Next, "click Canvas Mgr/UnitPowerUpMenu/UnitPowerUpMenu UI/btn_PowerUp", "wait 4",
+			Next, gacha, "wait 1", alarm, "wait 0.5", Next, "click Canvas Mgr/TopMenu/TopMenu UI/RedFlagsData/btn_FlagsShop", "wait 0.5",
+			Next, shop + "ScrollList/List_RedFlags/ii3/btn_Buy", "wait 0.5", Next, buy, "wait 4", Next, ok, "wait 0.5", Next, shop + "btn_Tap_RandomPull", "wait 0.5",
+			Next, shop + "ScrollList/List_RandomPull/ii0/btn_Buy", "wait 0.5", Next, buy, "wait 5", Next, gacha, "wait 1", alarm, "wait 0.5",
+			Next, shop + "ScrollList/List_RandomPull/ii2/btn_Buy", "wait 0.5", buy, "wait 5", Next, ok, "wait 1", alarm, "wait 0.5", Next, "wait 2");
+		Assert.Equal(3, ScUserData.gUserData.nTutorial);
+
+		// back to the town by the top bar's Return: the shop, the power-up, the details; the unit menu's first visit after the
+		// tutorial shows its deploy info once (ScMainMenu.SetMenuActive), closed by its button; then the unit menu saves and leaves
+		GameRun.Run(back, "wait 1", back, "wait 1", back, "wait 1", "click " + PopUp + "DeployInfo_PopUp/btn_Confirm", back, "wait 3");
+		Assert.Equal(new[] { 0 }, ScGData.gData.MenuDepth);
+		Assert.NotNull(GameObject.Find(Town + "btn_UnitMenu"));
 		Assert.Empty(Engine.Errors);
 	}
 
