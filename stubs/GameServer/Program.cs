@@ -3,7 +3,8 @@
 // form ("POST http://api.game.example/projectt020/t_adata/get_ver_data.php HTTP/1.1") with a form body revdata=<payload>.
 // The payload is a '='-joined list, encrypted with the game's own UnitObj cipher except for the few calls the client sends plain.
 // The answer is what ScNetMgr.NetSendData splits: alarm===data---hangle, alarm and data encrypted, the hangle part plain.
-// Each player's state is kept in memory while it runs (Game.cs); the static tables ship in Data/*.txt (Tables.cs).
+// Each player's state is kept in memory while it runs (Game.cs); the static tables ship in Data/*.txt (Tables.cs), or come from
+// the folder GAME_SERVER_DATA names.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -45,7 +46,7 @@ static class Program
 	static void Main()
 	{
 		UnitObj.NetDllSetting();
-		Tables.Load(Path.Combine(AppContext.BaseDirectory, "Data"));
+		Tables.Load(Environment.GetEnvironmentVariable("GAME_SERVER_DATA") ?? Path.Combine(AppContext.BaseDirectory, "Data"));
 		Game.Seed();
 		int port = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT"), out int p) ? p : 8020;
 		TcpListener listener = new TcpListener(IPAddress.Loopback, port);

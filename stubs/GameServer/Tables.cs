@@ -12,20 +12,25 @@ static class Tables
 	public static List<Row> Units, Skills, Items, Rewards, Quests, Shop, Floors, Fields, Missions, Bots, Sys;
 	public static string[] Areas;
 	public static int[][] System;		// the 13 tables of 1002, as numbers
+	static string Dir;
+
+	public static List<Row> Read(string name)
+	{
+		List<Row> rows = new();
+		foreach(string line in File.ReadAllLines(Path.Combine(Dir, name + ".txt")))
+		{
+			if(line.Trim().Length == 0 || line.StartsWith("#")) continue;
+			string[] p = line.Split('|');
+			rows.Add(new Row { D = p[0].Trim().Split('='), H = p.Length > 1 ? p[1].Trim().Split('=') : new string[0] });
+		}
+		return rows;
+	}
 
 	public static void Load(string dir)
 	{
+		Dir = dir;
 		foreach(string path in Directory.GetFiles(dir, "*.txt"))
-		{
-			List<Row> rows = new();
-			foreach(string line in File.ReadAllLines(path))
-			{
-				if(line.Trim().Length == 0 || line.StartsWith("#")) continue;
-				string[] p = line.Split('|');
-				rows.Add(new Row { D = p[0].Trim().Split('='), H = p.Length > 1 ? p[1].Trim().Split('=') : new string[0] });
-			}
-			Files[Path.GetFileNameWithoutExtension(path)] = rows;
-		}
+			Files[Path.GetFileNameWithoutExtension(path)] = Read(Path.GetFileNameWithoutExtension(path));
 		Units = Files["1010"]; Skills = Files["1011"]; Items = Files["7000"]; Rewards = Files["7001"]; Quests = Files["8000"];
 		Shop = Files["6000"]; Floors = Files["3300"]; Fields = Files["3400"]; Bots = Files["5013"]; Sys = Files["1002"];
 		Areas = Files["4001"][0].D;

@@ -8,6 +8,7 @@ using Xunit;
 static class GameRun
 {
 	static Process s_Server;
+	public static string ServerData;		// the server's copy of its tables (GAME_SERVER_DATA), for a test to edit and restore
 
 	// a fresh save data folder, and the server stand-in on a free port of this machine, which the game's requests reach through http_proxy
 	[System.Runtime.CompilerServices.ModuleInitializer]
@@ -22,6 +23,10 @@ static class GameRun
 		string server = Path.GetFullPath(Path.Combine(bin, "../../../../../stubs/GameServer/bin", Path.GetFileName(Path.GetDirectoryName(bin)), Path.GetFileName(bin), "GameServer.dll"));
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + server + "\"") { RedirectStandardOutput = true, RedirectStandardError = true };
 		start.Environment["GAME_SERVER_PORT"] = port.ToString();
+		ServerData = Directory.CreateTempSubdirectory("game-server-data").FullName;
+		foreach(string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(server), "Data")))
+			File.Copy(file, Path.Combine(ServerData, Path.GetFileName(file)));
+		start.Environment["GAME_SERVER_DATA"] = ServerData;
 		s_Server = Process.Start(start);
 		s_Server.ErrorDataReceived += (o, e) => {};
 		s_Server.BeginErrorReadLine();

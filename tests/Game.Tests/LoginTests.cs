@@ -49,4 +49,35 @@ public class LoginTests
 		Assert.Equal(20010, ScGData.gData.nID[0]);
 		Assert.NotEqual(string.Empty, ScGData.gData.strUnitName[0]);
 	}
+
+	[Fact]
+	public void TakenNicknameIsRefusedAtTheGoogleJoin()
+	{
+		GameRun.ToLogin();
+		GameRun.StartScene("SnLoading");
+		Assert.True(Engine.RunUntil(() => ScLoading.guLoading.nLoadingState == 4, 60f));
+		GameRun.Run("click " + Login + "btn_Google");
+		Assert.True(Engine.RunUntil(() => GameObject.Find(Login + "NickNameWindow") != null, 30f));
+		GameRun.Run("type " + Login + "NickNameWindow/field_ID Rival", "click " + Login + "NickNameWindow/btn_OK");	// one of the server's players
+		Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Base_PopUp") != null, 30f));
+		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NickNameAlreadyUse"), GameRun.Text("PopUpMenu/PopUpMenu UI/Base_PopUp/tx_Message"));
+	}
+
+	[Fact]
+	public void NewerServerVersionStopsTheLoadAtTheUpdateMessage()
+	{
+		string file = Path.Combine(GameRun.ServerData, "1001.txt"), shipped = File.ReadAllText(file);
+		File.WriteAllText(file, shipped.Replace("\n103=", "\n104="));
+		try
+		{
+			GameRun.StartScene("SnLoading");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Base_PopUp") != null, 60f));
+			Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NeedUpdate"), GameRun.Text("PopUpMenu/PopUpMenu UI/Base_PopUp/tx_Message"));
+			Assert.False(ScGData.gData.isGDataLoad);
+		}
+		finally
+		{
+			File.WriteAllText(file, shipped);
+		}
+	}
 }
