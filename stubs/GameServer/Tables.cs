@@ -9,7 +9,7 @@ static class Tables
 	}
 
 	public static Dictionary<string, List<Row>> Files = new();
-	public static List<Row> Units, Skills, Items, Rewards, Quests, Shop, Floors, Fields, Missions, Bots, Sys;
+	public static List<Row> Units, Heroes, Skills, Items, Rewards, Quests, Shop, Floors, Fields, Missions, Bots, Sys;
 	public static string[] Areas;
 	public static int[][] System;		// the 13 tables of 1002, as numbers
 	static string Dir;
@@ -32,6 +32,7 @@ static class Tables
 		foreach(string path in Directory.GetFiles(dir, "*.txt"))
 			Files[Path.GetFileNameWithoutExtension(path)] = Read(Path.GetFileNameWithoutExtension(path));
 		Units = Files["1010"]; Skills = Files["1011"]; Items = Files["7000"]; Rewards = Files["7001"]; Quests = Files["8000"];
+		Heroes = Units.Where(r => r[0] < 30000).ToList();		// the soldiers (from 30000) are in no draw
 		Shop = Files["6000"]; Floors = Files["3300"]; Fields = Files["3400"]; Bots = Files["5013"]; Sys = Files["1002"];
 		Areas = Files["4001"][0].D;
 		Missions = Files["4001"].Skip(1).ToList();
