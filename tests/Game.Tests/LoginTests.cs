@@ -9,7 +9,17 @@ public class LoginTests
 	[Fact]
 	public void GuestReachesTheTownWithTheServersMoney()
 	{
-		GameRun.ToTown();
+		// the terms: Confirm is refused until both boxes are ticked
+		string terms = "PopUpMenu/PopUpMenu UI/Agreement_PopUp/";
+		GameRun.NewDevice();
+		GameRun.StartScene("SnLoading");
+		Assert.True(Engine.RunUntil(() => GameObject.Find(terms + "btn_Confirm") != null, 60f));
+		Assert.StartsWith("not interactable", Engine.Command("click " + terms + "btn_Confirm"));
+		GameRun.Run("click " + terms + "Agreement0/btn_Agreement");
+		Assert.StartsWith("not interactable", Engine.Command("click " + terms + "btn_Confirm"));
+		GameRun.Run("click " + terms + "Agreement1/btn_Agreement", "click " + terms + "btn_Confirm",
+			"click " + Login + "btn_Dorrizo", "click " + Login + "LoginWindow/btn_guest");
+		GameRun.WaitTown();
 		Assert.Equal("10,000", GameRun.Text("Canvas Mgr/TopMenu/TopMenu UI/GoldData/tx_Num"));
 		Assert.Equal("100", GameRun.Text("Canvas Mgr/TopMenu/TopMenu UI/ShardData/tx_Num"));
 		Assert.Empty(Engine.Errors);

@@ -56,6 +56,8 @@ public static class Program
 				"CoolingOff_PopUp", "Language_PopUp", "Agreement_PopUp", "Input_PopUp", "Recommended_PopUp", "ArenaPointInfo_PopUp",
 				"DeployInfo_PopUp", "Quit_PopUp", "BattleSelect_PopUp2", "ItemPromotion_PopUp" })
 				Make(popUp, "PopUpMenu UI/" + name).SetActive(false);
+			// the terms' Confirm starts off; the script turns it on when both boxes are ticked
+			Make(popUp, "PopUpMenu UI/Agreement_PopUp/btn_Confirm").GetComponent<Button>().interactable = false;
 			popUp.AddComponent<ScPopUpMenu>();
 			// the Inspector's listener of the options' language button (the script finds it but adds none)
 			Make(popUp, "PopUpMenu UI/Option_PopUp/InfoGroup/btn_Language").GetComponent<Button>().onClick.AddListener(() => ScPopUpMenu.gPopUpMenu.EventPopupMenu(35));
