@@ -354,18 +354,10 @@ public class ScItemList : MonoBehaviour {
 		int nItemIndex=ScUserData.gUserData.nItemArrNum[nIndex];
 		int nSlot=ScGData.gData.nItemType[nItemIndex];
 
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
-		ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2,13]+"=0=0=0="+ScGData.gData.strUserSeq+"="+ScGData.gData.strUserID+"="+(nSlot+1)+"="+ScUserData.gUserData.nUnitSeq[nUnitNum]+"="+ScUserData.gUserData.nItemSeq[nIndex]+"=",true,7200);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
+		yield return SendItemData((nSlot+1)+"="+ScUserData.gUserData.nUnitSeq[nUnitNum]+"="+ScUserData.gUserData.nItemSeq[nIndex]+"=",7200);
 
 		string[] strData=ScNetMgr.guNetMgr.GetNetResultDataStr();
 		if(strData[0]!="ok"){
-			ScPopUpMenu.gPopUpMenu.SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError"),0);
 			yield break;
 		}
 		StartCoroutine(ScTopMenu.gTopMenu.SetTopMoneyCash());
@@ -403,18 +395,10 @@ public class ScItemList : MonoBehaviour {
 			yield break;
 		}
 
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
-		ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2,13]+"=0=0=0="+ScGData.gData.strUserSeq+"="+ScGData.gData.strUserID+"="+(nSlot+1)+"="+ScUserData.gUserData.nUnitSeq[nUnitNum]+"=",true,7205);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
+		yield return SendItemData((nSlot+1)+"="+ScUserData.gUserData.nUnitSeq[nUnitNum]+"=",7205);
 
 		string[] strData=ScNetMgr.guNetMgr.GetNetResultDataStr();
 		if(strData[0]!="ok"){
-			ScPopUpMenu.gPopUpMenu.SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError"),0);
 			yield break;
 		}
 		StartCoroutine(ScTopMenu.gTopMenu.SetTopMoneyCash());
@@ -434,6 +418,22 @@ public class ScItemList : MonoBehaviour {
 		StartCoroutine(ScUserData.gUserData.CheckAlram());
 	}
 
+	// 보내기: 앞부분(언어=0=0=0=유저seq=유저ID) 뒤에 값들, 답이 올 때까지. "ok" 가 아니면 통신 오류 팝업
+	IEnumerator SendItemData(string strFields,int nCallNum){
+		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
+			yield return null;
+		}
+		ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2,13]+"=0=0=0="+ScGData.gData.strUserSeq+"="+ScGData.gData.strUserID+"="+strFields,true,nCallNum);
+		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
+		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
+			yield return null;
+		}
+
+		if(ScNetMgr.guNetMgr.GetNetResultDataStr()[0]!="ok"){
+			ScPopUpMenu.gPopUpMenu.SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError"),0);
+		}
+	}
+
 	// 장착, 해제 후 목록 (가방으로 온 장비의 카드 먼저), 장비창, 유닛 상세 갱신
 	void SetEquipResult(int nSlot){
 		int nTab=nSelectTab;
@@ -449,17 +449,9 @@ public class ScItemList : MonoBehaviour {
 	public IEnumerator SellItem(){
 		int nIndex=nSelectIndex;
 
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
-		ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2,13]+"=0=0=0="+ScGData.gData.strUserSeq+"="+ScGData.gData.strUserID+"=0="+ScUserData.gUserData.nItemSeq[nIndex]+"=",true,7203);
-		ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
-		while(ScNetMgr.guNetMgr.GetIsServerComplete()==false){
-			yield return null;
-		}
+		yield return SendItemData("0="+ScUserData.gUserData.nItemSeq[nIndex]+"=",7203);
 
 		if(ScNetMgr.guNetMgr.GetNetResultDataStr()[0]!="ok"){
-			ScPopUpMenu.gPopUpMenu.SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError"),0);
 			yield break;
 		}
 		StartCoroutine(ScTopMenu.gTopMenu.SetTopMoneyCash());
