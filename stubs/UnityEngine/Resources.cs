@@ -1,7 +1,7 @@
 // Stands in for Unity's Resources and TextAsset. A TextAsset is a real file under
 // <AppContext.BaseDirectory>/Resources/<path>.<any extension>; anything else (Sprite, prefab GameObject, AudioClip,
 // Shader ...) is a blank placeholder named after the last part of its path. A prefab is an asset outside the scene
-// until Instantiate copies it in.
+// until Instantiate copies it in; a unit model's (AssetBundle/Char/N) holds its model as its asset does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,7 @@ namespace UnityEngine
 			if (t == typeof(TextAsset) || (t == typeof(Object) && file != null))
 				o = file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = last };
 			else if (t == typeof(Object) || t == typeof(GameObject))
-				o = GameObject.Placeholder(last, null);
+				o = Prefab(path, last);
 			else if (typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
 			{
 				o = (Object)Activator.CreateInstance(t, true);
@@ -35,6 +35,18 @@ namespace UnityEngine
 			}
 			else o = null;
 			return s_Loaded[key] = o;
+		}
+
+		// a unit model: "unit" with its idle clip (looping) as its default clip, and "unit/body" with its renderer
+		static GameObject Prefab(string path, string last)
+		{
+			GameObject go = GameObject.Placeholder(last, null);
+			if (path.StartsWith("AssetBundle/Char/"))
+			{
+				go.transform.Find("unit").GetComponent<Animation>().clip = new AnimationClip { name = "Unit" + last + "Idle", wrapMode = WrapMode.Loop };
+				go.transform.Find("unit/body").GetComponent<SkinnedMeshRenderer>();
+			}
+			return go;
 		}
 
 		static string FindFile(string path)

@@ -68,16 +68,7 @@ public class ScLoadAsset : MonoBehaviour
 
 		switch (nRow)
 		{
-			case 0:
-				// 모델의 기본 애니메이션 : 대기 (반복)
-				AnimationClip idle = new AnimationClip();
-				idle.name = "Unit" + nColumn + "Idle";
-				idle.wrapMode = WrapMode.Loop;
-				pf.transform.FindChild("unit").GetComponent<Animation>().clip = idle;
-				// 모델의 몸 : 피격 색을 바꾸는 재질 (ScEffectMgr)
-				pf.transform.FindChild("unit/body").GetComponent<SkinnedMeshRenderer>();
-				pfChar[nColumn] = pf;
-				break;
+			case 0: pfChar[nColumn] = pf; break;
 			case 1: pfMap = pf; break;
 			case 2: pfUI[nColumn] = pf; break;
 			case 3: pfLoading[nColumn] = pf; break;
