@@ -1,3 +1,4 @@
+using Facebook.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Facebook.Unity;
 using UnityEngine.Advertisements;
 
 public class ScEquipMenu : MonoBehaviour {
