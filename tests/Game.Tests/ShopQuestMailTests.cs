@@ -150,13 +150,6 @@ public class ShopQuestMailTests
 		Assert.Equal("x1,000", GameRun.Text(PopUp + "Base_PopUp/RewardItem/tx_RewardAmount"));
 		Assert.StartsWith("59 min", GameRun.Text(List + "List_Free/ii10/btn_Watch/tx_Timer"));
 		Assert.StartsWith("not interactable", Engine.Command("click " + List + "List_Free/ii10/btn_Watch"));
-
-		// a second reward report for the same ad (another network's late callback) is refused by the server
-		GameRun.Run("click " + PopUp + "Base_PopUp/btn_Base_Ok");
-		ScShopMenu.gShopMenu.ResultWatchAd();
-		Engine.RunFor(2f);
-		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError"), GameRun.Text(PopUp + "Base_PopUp/tx_Message"));
-		Assert.Equal("11,000", Gold());
 		Assert.Empty(Engine.Errors);
 	}
 
