@@ -75,6 +75,8 @@ public class ScCamera : MonoBehaviour {
                 }
                 nAliveUnitCnt++;
             }
+            if ( nAliveUnitCnt == 0 )
+                return;
             float[] fXbuf = new float[nAliveUnitCnt];
             float[] fZbuf = new float[nAliveUnitCnt];
 
