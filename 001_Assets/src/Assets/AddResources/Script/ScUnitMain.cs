@@ -441,6 +441,11 @@ public partial class ScUnitMain : MonoBehaviour
                          }
                     }
                }
+               else
+               {
+                    _tempStartCard.GetComponent<MeshCollider>().enabled = true;
+                    _tempStartCard.transform.localPosition = new Vector3(0, 0, -0.01f);
+               }
           }
      }
 
