@@ -600,6 +600,11 @@ public class ScMailMenu : MonoBehaviour
 
 			SetNewMark();
 			SetPageNum();
+			if (nStartIndex > 0 && nStartIndex >= nAllTabMailNum[nNowGroupNum])
+			{
+				nStartIndex -= 10;
+				--nNowPageNum;
+			}
 			SetPageUI(nNowGroupNum);
 			ChangeMail(nNowGroupNum, 0);
 		}
