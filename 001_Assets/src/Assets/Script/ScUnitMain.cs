@@ -192,6 +192,7 @@ public partial class ScUnitMain : MonoBehaviour
 				            int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+13]),
 				            int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+13]),
 				            2, 0, 1, bb );
+				int nUnitIdx = kk;
 				if(_isBossOn == true)
 				{
 					if(bb == 0)
@@ -229,7 +230,7 @@ public partial class ScUnitMain : MonoBehaviour
 				nn = 0;
 				if(int.Parse( ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+13] )  < 3)
 				{
-					nn = SetSummonUnit(_uUnit[kk-1].GetActionSkillID(), //팀 순서
+					nn = SetSummonUnit(_uUnit[nUnitIdx].GetActionSkillID(), //팀 순서
 					                   int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[26*bb+3]),
 					                   0, 0, 9, bb, kk
 					                   ); 
