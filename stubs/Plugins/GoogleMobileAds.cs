@@ -53,16 +53,18 @@ namespace GoogleMobileAds.Api
 		public static RewardBasedVideoAd Instance { get { return instance; } }
 
 		public event EventHandler<Reward> OnAdRewarded;
+		public event EventHandler<EventArgs> OnAdClosed;
 
 		public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
 
-		// plays to its end: the reward is given and the ad is used up
+		// plays to its end: the reward is given, the ad is used up and closes
 		public void Show()
 		{
 			if (!loaded) return;
 			loaded = false;
 			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "Reward", Amount = 1 });
+			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 	}
 }

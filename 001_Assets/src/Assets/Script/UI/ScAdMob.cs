@@ -126,6 +126,8 @@ public class ScAdMob : MonoBehaviour
         if (!rewardBasedEventHandlersSet)
         {
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+            rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+            rewardBasedEventHandlersSet = true;
         }
 
         // Create an empty ad request.
@@ -154,6 +156,12 @@ public class ScAdMob : MonoBehaviour
     public void ShowRewardBasedVideo()
     {
         rewardBasedVideo.Show();
+    }
+
+    // 動画を閉じたら次の動画を読み込む
+    private void HandleRewardBasedVideoClosed(object sender, EventArgs args)
+    {
+        RequestRewardBasedVideo();
     }
 
     
