@@ -107,7 +107,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 }
                 break;
             case (int)ePopUpType.ItemPromotion_2:
-                if (ScGData.gData.nItemPromotionPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nResultCharaNum]]] <= ScUserData.gUserData.nGold)
+                if (ScGData.gData.nItemPromotionPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nGold)
                 {
                     StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.THREEDAYPLANRESULT));
                 }
@@ -117,7 +117,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 }
                 break;
             case 58://장비강화팝업 강화하기버튼
-                if (ScGData.gData.nItemRefinePrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nResultCharaNum]]] <= ScUserData.gUserData.nGold)
+                if (ScGData.gData.nItemRefinePrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nGold)
                 {
                     StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.PROMOTION));
                 }
@@ -403,7 +403,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(5.0f, Scenes.SnBattle.ToString(), Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
                 break;
             case (int)ePopUpType.UnequipCost:
-                if (ScGData.gData.nItemUnequipPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nResultCharaNum]]] <= ScUserData.gUserData.nShard)
+                if (ScGData.gData.nItemUnequipPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nShard)
                 {
                     StartCoroutine(ScItemList.gItemList.ResultUnequip());
                 }

@@ -501,7 +501,7 @@ public class ScItemPowerUp : MonoBehaviour
                 break;
             case 1:
                 ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, (int)ScClientSaveData.SaveData.gameVersion] + "=" + "0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=" +
-                    (ScEquipMenu.gEquipMenu.nBaseNum + 1) + "=" + ScUserData.gUserData.nUnitSeq[ScGData.gData.nResultCharaNum] + "=" + nRefine + "=", true, (int)ScNetMgr.UserAction.ITEM_REPAIR);
+                    (ScEquipMenu.gEquipMenu.nBaseNum + 1) + "=" + ScUserData.gUserData.nUnitSeq[ScGData.gData.nCharaDetailNum] + "=" + nRefine + "=", true, (int)ScNetMgr.UserAction.ITEM_REPAIR);
                 ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
                 break;
         }
@@ -546,7 +546,7 @@ public class ScItemPowerUp : MonoBehaviour
                 StartCoroutine(ScTopMenu.gTopMenu.SetTopMoney());
 
                 int nBaseNum = ScEquipMenu.gEquipMenu.nBaseNum;
-                int nUnitNum = ScGData.gData.nResultCharaNum;
+                int nUnitNum = ScGData.gData.nCharaDetailNum;
 
                 ScUserData.gUserData.nEquipID[nBaseNum, nUnitNum] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[5].ToString());
                 ScUserData.gUserData.nEquipPowerUp[nBaseNum, nUnitNum] = 0;

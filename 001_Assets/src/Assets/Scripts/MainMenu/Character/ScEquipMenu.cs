@@ -284,11 +284,11 @@ public class ScEquipMenu : MonoBehaviour {
     public void EventEquipInfo(int n) {
         ScSound.guSound.PlayButtonSound();
 
-        if (ScUserData.gUserData.nEquipPowerUp[n, ScGData.gData.nResultCharaNum] >= 5)
+        if (ScUserData.gUserData.nEquipPowerUp[n, ScGData.gData.nCharaDetailNum] >= 5)
         {
             EquipInfo[n].transform.FindChild("btn_PowerUp").gameObject.SetActive(false);
 
-			if (ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum [n, ScGData.gData.nResultCharaNum]] == 5)
+			if (ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum [n, ScGData.gData.nCharaDetailNum]] == 5)
 				EquipInfo [n].transform.FindChild ("btn_Promotion").GetComponent<Button> ().interactable = false;
 			else 
 			{
