@@ -815,9 +815,9 @@ public class ScQuest : MonoBehaviour
             ScUnitMenu.gUnitMenu.SetUnitCount();
         }
         else if (nNowList == 11)
-            ScPopUpMenu.gPopUpMenu.SetRewardPopUp(4, ScGData.gData.GetRewardArrNum(11004), 40);
+            ScPopUpMenu.gPopUpMenu.SetRewardPopUp(4, ScGData.gData.nRewardImgNum[ScGData.gData.GetRewardArrNum(11004)], 40);
         else if (nNowList == 12)
-            ScPopUpMenu.gPopUpMenu.SetRewardPopUp(4, ScGData.gData.GetRewardArrNum(11001), 200);
+            ScPopUpMenu.gPopUpMenu.SetRewardPopUp(4, ScGData.gData.nRewardImgNum[ScGData.gData.GetRewardArrNum(11001)], 200);
 
         StartCoroutine(ScTopMenu.gTopMenu.SetTopMoneyCash());
     }

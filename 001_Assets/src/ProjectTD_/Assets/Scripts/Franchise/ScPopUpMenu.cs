@@ -339,7 +339,7 @@ public partial class ScPopUpMenu : MonoBehaviour {
 		if(ScNetMgr.guNetMgr.GetNetResultDataStr()[0].ToString() == "ok") {
 			StartCoroutine(ScTopMenu.gTopMenu.SetTopMoneyCash());		
 			StartCoroutine(PlayShopResultPopUPEff());
-			SetRewardPopUp(16, ScGData.gData.GetRewardArrNum(11001), 50);
+			SetRewardPopUp(16, ScGData.gData.nRewardImgNum[ScGData.gData.GetRewardArrNum(11001)], 50);
 			ScUserData.gUserData.nReviewNum = 1;
 		} else {
 			SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"), ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_CommunicationError" ), 0);
