@@ -155,6 +155,7 @@ public class ScAnimation : MonoBehaviour
 				obj.transform.localPosition = vPos;
 				yield return null;
 			}
+			yield return null;
 		}
 	}
 
