@@ -379,7 +379,7 @@ public class ScSkill : MonoBehaviour
                 {
                     int nTargetStart = this._nTargetStart;
                     int index = 0;
-                    while (nTargetStart < this._nTargetEnd)
+                    while (nTargetStart < this._nTargetEnd && index < aobjNotice.Length)
                     {
                         if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null) && (double)Vector3.Distance(ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), UseUnit.GetObjPos()) >= 10.0)
                         {
