@@ -5,7 +5,7 @@ public partial class ScUnitMain : MonoBehaviour
     public void ProcSpecialAttack(int thisIndex, int attType)                    // 보스들의 특수 공격.
     {
         int i = 0, iLoopCount = 3;
-        attType = 51;                                                             //테스트.
+        //attType = 51;                                                             //테스트.
 
         if (attType == 51)                                                        // 타입 1. (보스1)
         {
@@ -30,6 +30,8 @@ public partial class ScUnitMain : MonoBehaviour
                     _uUnit[thisIndex].SetSkillEffectPos(0, _uUnit[thisIndex].GetBSANotice()[0].transform.position);
                     _uUnit[thisIndex].SetSkillEffectPos(1, _uUnit[thisIndex].GetBSANotice()[1].transform.position);
                     _uUnit[thisIndex].SetSkillEffectPos(2, _uUnit[thisIndex].GetBSANotice()[2].transform.position);
+                    _uUnit[thisIndex].SetAttackState(2);
+                    _uUnit[thisIndex].SetAttFrameNum(0);
                     break;
 
                 case 2:                                                                     // 딜레이.
