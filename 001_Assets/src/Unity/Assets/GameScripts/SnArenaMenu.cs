@@ -712,6 +712,10 @@ public class ScArenaMenu : MonoBehaviour
 
 	public bool CheckBattleStart()
 	{
+		if(!_isCanBattleStart)
+		{
+			return false;
+		}
 		if(ScUserData.gUserData.nBattleFlags < 1)
 		{
 			ScPopUpMenu.gPopUpMenu.SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_NotEnoughFlag"), ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NotEnoughFlag"), 0);
