@@ -327,6 +327,9 @@ public class ScFriendMenu : MonoBehaviour
         string strTime = string.Empty;
         System.Collections.Generic.List<int> Temp = new System.Collections.Generic.List<int>();
 
+        for (int i = 0; i < 10; i++)
+            objFriendRecommend[i].SetActive(false);
+
         for (int i = 0; i < nRecommendNum; i++)
         {
             int nRecommendID = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[i * 3]);
