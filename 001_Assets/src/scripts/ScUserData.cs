@@ -448,6 +448,16 @@ public class ScUserData : MonoBehaviour
 			nType[i] = ScGData.gData.nType[nArrNum[i]];
 			nGrade[i] = ScGData.gData.nGrade[nArrNum[i]];
 			isUnitNew[i] = false;
+			nEquipHp[i] = 0;
+			nEquipAtt[i] = 0;
+			nEquipDef[i] = 0;
+			nEquipAttSpd[i] = 0;
+			nEquipRes[i] = 0;
+			nEquipExtraDmg[i] = 0;
+			nEquipShd[i] = 0;
+			nEquipCriPer[i] = 0;
+			nEquipCriDmg[i] = 0;
+			nEquipMvSpd[i] = 0;
 			//강화 유닛 스텟적용
 			for(int j=0; j<3; ++j)
 			{
