@@ -499,7 +499,7 @@ public class ScMainMenu : MonoBehaviour
 				if(ScTopMenu.gTopMenu.GetRedFlagTime() - (int)(dSecondsNow - dSecondsBefore).TotalSeconds <= 0)
 				{
 					//깃발을 올려준다.
-					ScUserData.gUserData.nRedFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds)/600;
+					ScUserData.gUserData.nRedFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds - ScTopMenu.gTopMenu.GetRedFlagTime())/600;
 					if(ScUserData.gUserData.nRedFlags > 8)
 						ScUserData.gUserData.nRedFlags = 8;
 					else if (ScUserData.gUserData.nRedFlags < 0)
@@ -520,7 +520,7 @@ public class ScMainMenu : MonoBehaviour
 				if(ScTopMenu.gTopMenu.GetBattleFlagTime() - (int)(dSecondsNow - dSecondsBefore).TotalSeconds <= 0)
 				{
 					//깃발을 올려준다.
-					ScUserData.gUserData.nBattleFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds)/600;
+					ScUserData.gUserData.nBattleFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds - ScTopMenu.gTopMenu.GetBattleFlagTime())/600;
 					if(ScUserData.gUserData.nBattleFlags > 6)
 						ScUserData.gUserData.nBattleFlags = 6;
 					else if (ScUserData.gUserData.nBattleFlags < 0)
@@ -541,7 +541,7 @@ public class ScMainMenu : MonoBehaviour
 				if(ScTopMenu.gTopMenu.GetGoldFlagTime() - (int)(dSecondsNow - dSecondsBefore).TotalSeconds <= 0)
 				{
 					//깃발을 올려준다.
-					ScUserData.gUserData.nGoldFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds)/600;
+					ScUserData.gUserData.nGoldFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds - ScTopMenu.gTopMenu.GetGoldFlagTime())/600;
 					if(ScUserData.gUserData.nGoldFlags > 6)
 						ScUserData.gUserData.nGoldFlags = 6;
 					else if (ScUserData.gUserData.nGoldFlags < 0)
@@ -562,7 +562,7 @@ public class ScMainMenu : MonoBehaviour
 				if(ScTopMenu.gTopMenu.GetGreenFlagTime() - (int)(dSecondsNow - dSecondsBefore).TotalSeconds <= 0)
 				{
 					//깃발을 올려준다.
-					ScUserData.gUserData.nGreenFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds)/1800;
+					ScUserData.gUserData.nGreenFlags += 1 + ((int)(dSecondsNow - dSecondsBefore).TotalSeconds - ScTopMenu.gTopMenu.GetGreenFlagTime())/1800;
 					if(ScUserData.gUserData.nGreenFlags > 6)
 						ScUserData.gUserData.nGreenFlags = 6;
 					else if (ScUserData.gUserData.nGreenFlags < 0)
