@@ -299,6 +299,29 @@ public class ShopQuestMailTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void MailReceivedAloneOnTheLastPageShowsThePageBefore()
+	{
+		ToTown();
+		GameRun.Run("click " + Town + "btn_Shop", "click " + Shop + "btn_Tap_Package");
+		try
+		{
+			UnityPurchasing.SetTestPaid(true);
+			for(int i = 0; i < 10; i++)
+				GameRun.Run("click " + List + "List_Package/ii15/btn_Buy", "wait 2", "click " + PopUp + "Base_PopUp/btn_Base_Ok");
+		}
+		finally { UnityPurchasing.SetTestPaid(false); }
+
+		// the join gift and 10 packages' shards: 11, the last alone on page 2
+		GameRun.Run("click " + Top + "btn_Return", "click " + Town + "btn_Mail", "wait 2", "click " + Mail + "btn_Tab_Shard", "click " + Mail + "PageControl/btn_Right");
+		Assert.Equal("2", GameRun.Text(Mail + "PageControl/tx_NowPage"));
+		Click(Rows(Mail + "MailListScroll/Contents")[0], "btn_MailReceive");
+		Engine.RunFor(2f);
+		Assert.Equal(10, Rows(Mail + "MailListScroll/Contents").Count);
+		Assert.False(Shown(Mail + "PageControl"));
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- rules the jobs rest on ----
 
 	[Fact]
