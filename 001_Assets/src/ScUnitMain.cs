@@ -343,7 +343,7 @@ public partial class ScUnitMain : MonoBehaviour
                 case 3:
                     _uUnit[thisIndex].GetUnitAni().Stop();
                     _uUnit[thisIndex].GetUnitState().ProcAniState(_uUnit[thisIndex], 1);  // 공격으로 돌아가라는 명령.
-                    _uUnit[thisIndex].SetAttackState(btn_HeroView);
+                    _uUnit[thisIndex].SetAttackState(10);
                     _uUnit[thisIndex].SetAttFrameNum(0);
                     break;
 
@@ -367,7 +367,7 @@ public partial class ScUnitMain : MonoBehaviour
                     _uUnit[thisIndex].SetAttFrameNum(_uUnit[thisIndex].GetAttFrameNum() + 1);
                     if (_uUnit[thisIndex].GetAttFrameNum() > 15)     // 모션 시간.
                     {
-                        _uUnit[thisIndex].SetAttackState(btn_ShowDamage);
+                        _uUnit[thisIndex].SetAttackState(11);
                     }
                     break;
 

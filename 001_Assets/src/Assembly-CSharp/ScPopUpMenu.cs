@@ -59,7 +59,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     {
                         ScTutorial.gTutorial.NextTutorialStep();
                     }
-                    else if (ScTutorial.gTutorial.GetTutorialStep() == BTN_ITEMPROMOTION_NORMAL)
+                    else if (ScTutorial.gTutorial.GetTutorialStep() == 76)
                     {
                         ScTutorial.gTutorial.NextTutorialStep();
                     }

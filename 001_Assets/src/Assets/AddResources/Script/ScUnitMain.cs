@@ -95,7 +95,7 @@ public partial class ScUnitMain : MonoBehaviour
 		}
 
 		//シナリオ文章表示演出
-		if(ScLoadScenario.gLoadScenario.lScript[_nScenarioID][_nCntLine][btn_HeroView] != "0")
+		if(ScLoadScenario.gLoadScenario.lScript[_nScenarioID][_nCntLine][10] != "0")
 		{
 			_objTouchSign.SetActive(false);
 			_txScenarioLines.supportRichText = true;
@@ -314,12 +314,12 @@ public partial class ScUnitMain : MonoBehaviour
 
 							if(ScTutorial.gTutorial.GetTutorialStep() == 7)
 								_strTemp = "u6";
-							else if(ScTutorial.gTutorial.GetTutorialStep() == btn_HeroView)
+							else if(ScTutorial.gTutorial.GetTutorialStep() == 10)
 								_strTemp = "u7";
 							else
 								return;	
 
-							if(ScTutorial.gTutorial.GetTutorialStep() == btn_HeroView && _hitInfo.collider.name == "u6") return;
+							if(ScTutorial.gTutorial.GetTutorialStep() == 10 && _hitInfo.collider.name == "u6") return;
 
 							Transform[] arr = _hitInfo.collider.transform.root.gameObject.GetComponentsInChildren<Transform>();
 	
@@ -377,7 +377,7 @@ public partial class ScUnitMain : MonoBehaviour
 							_strTemp = "49";
 							_isTutorial = true;
 						}
-						else if(ScTutorial.gTutorial.GetTutorialStep() == btn_HeroView)
+						else if(ScTutorial.gTutorial.GetTutorialStep() == 10)
 						{
 							_strTemp = "29";
 							_isTutorial = true;

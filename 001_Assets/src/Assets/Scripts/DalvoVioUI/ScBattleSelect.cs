@@ -99,9 +99,9 @@ public class ScBattleSelect : MonoBehaviour
 		strFriendID 	 = new string[30];
 		strFriendUnitID  = new string[30];
 		strFriendUnitLv  = new string[30];
-		objTacticsArr	 = new GameObject[btn_Tactics3];
-		img_TacticsArr_Outline = new Image[btn_Tactics3];
-		img_TacticsArr_Face = new Image[btn_Tactics3];
+		objTacticsArr	 = new GameObject[ScGData.POSCOUNT];
+		img_TacticsArr_Outline = new Image[ScGData.POSCOUNT];
+		img_TacticsArr_Face = new Image[ScGData.POSCOUNT];
 
 		_objImgMap  	= ScMainMenu.gMainMenu.BattleSelectMenu.transform.FindChild("BattleSelectMenu UI/img_Map").gameObject;
 		_objLvSelect 	= ScMainMenu.gMainMenu.BattleSelectMenu.transform.FindChild("BattleSelectMenu UI/Mask/lvSelect").gameObject;
@@ -169,7 +169,7 @@ public class ScBattleSelect : MonoBehaviour
 			}); // event button
 		}
 
-		for( int i = 0; i < btn_Tactics3; i++ ) // list create	
+		for( int i = 0; i < ScGData.POSCOUNT; i++ ) // list create	
 		{
 			int		row	= (i % 9);
 			int		col = (i / 9);
@@ -180,7 +180,7 @@ public class ScBattleSelect : MonoBehaviour
 			img_TacticsArr_Face[i]	  = objTacticsArr[i].transform.FindChild( "img_Face" ).GetComponent<Image>();
 		}
 
-		for( int i = 0; i < btn_Tactics3; i++ ) 
+		for( int i = 0; i < ScGData.POSCOUNT; i++ ) 
 		{
 			if( (i + 1) > 9 )
 			{
@@ -560,15 +560,15 @@ public class ScBattleSelect : MonoBehaviour
 	}
 	public void SetFriendList()
 	{
-		_nFriendNum = (ScNetMgr.guNetMgr.GetNetResultDataStr().Length - 1)/ btn_Tactics3;  
+		_nFriendNum = (ScNetMgr.guNetMgr.GetNetResultDataStr().Length - 1)/ 11;  
 		
 		for( int i = 0; i < 30; i++ )
 		{
 			if( i < _nFriendNum )
 			{
-				strFriendID[i] 		= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * btn_Tactics3 + 1];
-				strFriendUnitID[i] 	= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * btn_Tactics3 + 2];
-				strFriendUnitLv[i] 	= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * btn_Tactics3 + 3];
+				strFriendID[i] 		= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * 11 + 1];
+				strFriendUnitID[i] 	= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * 11 + 2];
+				strFriendUnitLv[i] 	= ScNetMgr.guNetMgr.GetNetResultDataStr()[i * 11 + 3];
 				
 				int[] imgNum = new int[3];
 				imgNum[0] = ScGData.gData.GetImgNum( int.Parse( ScNetMgr.guNetMgr.GetNetResultDataStr()[i * 11 + 2] ));
@@ -621,7 +621,7 @@ public class ScBattleSelect : MonoBehaviour
 			{
 				if( ScUserData.gUserData.nTeamOrder[nTacticsNum, i] == j )
 				{
-					ScUserData.gUserData.nDeployImgNum[nTacticsNum * btn_Tactics3 + j] = ScUserData.gUserData.nImgNum[i];
+					ScUserData.gUserData.nDeployImgNum[nTacticsNum * ScGData.POSCOUNT + j] = ScUserData.gUserData.nImgNum[i];
 					
 					img_TacticsArr_Face[j].sprite    = ScGData.gData.sp_UI[ "UnitFaceS" + ScUserData.gUserData.nImgNum[i] ];
 					img_TacticsArr_Outline[j].sprite = ScUnitMenu.gUnitMenu.sp_OutLine_Tactics[j];

@@ -106,14 +106,14 @@ public class ScUnitMenu : MonoBehaviour
         btnTacticsSelect = new GameObject[3];
         Equip = new GameObject[3];
         EquipInfo = new GameObject[3];        
-        objTacticsArr = new GameObject[btn_Sell];
-        img_TacticsArr_Outline = new Image[btn_Sell];
-        img_TacticsArr_Face = new Image[btn_Sell];
+        objTacticsArr = new GameObject[ScGData.POSCOUNT];
+        img_TacticsArr_Outline = new Image[ScGData.POSCOUNT];
+        img_TacticsArr_Face = new Image[ScGData.POSCOUNT];
         isArrUsing = new bool[200];
-        strTacticsArrSeq = new string[3, btn_Sell];
-        sp_OutLine_Tactics = new Sprite[btn_Sell];
-        sp_CardType = new Sprite[btn_Sell];
-        sp_Number = new Sprite[btn_Fusion];
+        strTacticsArrSeq = new string[3, ScGData.POSCOUNT];
+        sp_OutLine_Tactics = new Sprite[ScGData.POSCOUNT];
+        sp_CardType = new Sprite[11];
+        sp_Number = new Sprite[10];
         objStar = new GameObject[6];
         Skill = new GameObject[2];
         SkillInfo = new GameObject[2];
@@ -143,7 +143,7 @@ public class ScUnitMenu : MonoBehaviour
         nTacticsNum = ScClientSaveData.gSaveData.nClientSaveData[2, 0];
 
         string strTacticsArrPath;
-        for (int i = 0; i < btn_Sell; i++)
+        for (int i = 0; i < ScGData.POSCOUNT; i++)
         {
             int z_Num;
             int x_Num;
@@ -171,7 +171,7 @@ public class ScUnitMenu : MonoBehaviour
             objBloackArr[i].SetActive(false);
         }
 
-        for (int i = 0; i < btn_Sell; i++)
+        for (int i = 0; i < ScGData.POSCOUNT; i++)
         {
             if (9 < (i + 1))
             {
@@ -187,7 +187,7 @@ public class ScUnitMenu : MonoBehaviour
         {
             sp_CardType[i] = Resources.Load("Images/UnitInfoUI/Img_BG_CardType0_" + i, typeof(Sprite)) as Sprite;
         }
-        for (int i = 0; i < btn_Fusion; i++)
+        for (int i = 0; i < 10; i++)
         {
             sp_Number[i] = Resources.Load("Images/NumberUI/Img_Num_" + i, typeof(Sprite)) as Sprite;
         }
@@ -476,7 +476,7 @@ public class ScUnitMenu : MonoBehaviour
 
         for (i = 0; i < 9; i++)
         {
-            if (objTacticsArr[i].name.Substring(5,btn_Fusion) == "0000000000")
+            if (objTacticsArr[i].name.Substring(5,10) == "0000000000")
             {
                 img_TacticsArr_Face[i].color = new Color(1f, 1f, 1f, 0f);
                 img_TacticsArr_Outline[i].color = new Color(1f, 1f, 1f, 0f);
@@ -1231,7 +1231,7 @@ public class ScUnitMenu : MonoBehaviour
 
     public void SetArrOrder()
     {
-        for (int i = 0; i < btn_Sell; i++)
+        for (int i = 0; i < ScGData.POSCOUNT; i++)
         {
             for (int j = 0; j < 3; j++)
             {
@@ -1372,7 +1372,7 @@ public class ScUnitMenu : MonoBehaviour
 
         ScUnitListMenu.gUnitListMenu.objStartHitCard = rayhit.collider.gameObject;
         isHitSuccess = false;
-        strStartClickSeq = ScUnitListMenu.gUnitListMenu.objStartHitCard.name.Substring(1,btn_Fusion);
+        strStartClickSeq = ScUnitListMenu.gUnitListMenu.objStartHitCard.name.Substring(1,10);
         nWhatClick = (int)DragKind.unitListCard;
 
         vStartClickPos = Input.mousePosition;
@@ -1504,7 +1504,7 @@ public class ScUnitMenu : MonoBehaviour
     void ArrUnitDownSub()
     {
         objStartHitCard = hit1.collider.gameObject;
-        strStartClickSeq = objStartHitCard.name.Substring(5, btn_Fusion);
+        strStartClickSeq = objStartHitCard.name.Substring(5, 10);
         vStartClickPos = Input.mousePosition;        
         nWhatClick = 2;
 
@@ -1633,7 +1633,7 @@ public class ScUnitMenu : MonoBehaviour
         string strSeq = string.Empty;
         for (i = 0; i < 3; i++)
         {
-            for (j = 0; j < btn_Sell; j++)
+            for (j = 0; j < ScGData.POSCOUNT; j++)
             {
                 strSeq += strTacticsArrSeq[i, j] + "=";
             }
@@ -1648,7 +1648,7 @@ public class ScUnitMenu : MonoBehaviour
         string strPos = string.Empty;
         for (i = 0; i < 3; i++)
         {
-            for (j = 0; j < btn_Sell; j++)
+            for (j = 0; j < ScGData.POSCOUNT; j++)
             {
                 strPos += ScUserData.gUserData.nTacticsX[i, j].ToString();
                 strPos += ScUserData.gUserData.nTacticsZ[i, j].ToString();

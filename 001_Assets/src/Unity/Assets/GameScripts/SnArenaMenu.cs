@@ -109,7 +109,7 @@ public class ScArenaMenu : MonoBehaviour
 	{
 		gArenaMenu = this;
 		_btn = new Button[13];
-		_spRankNum = new Sprite[btn_BattleStart];
+		_spRankNum = new Sprite[10];
 		_RankAtt = new GameObject[ScGData.gData.nArenaAttRankArrSize];
 		_btnAttVisit = new Button[ScGData.gData.nArenaAttRankArrSize];
 		_OppList = new GameObject[5];
@@ -118,12 +118,12 @@ public class ScArenaMenu : MonoBehaviour
 		_objOppClear = new GameObject[5];
 		_btnOppSelect = new Button[5];
 		_btnOppClear = new Button[5];
-		_MyTacticsArr = new GameObject[btn_PointInfo];
-		_OppTacticsArr = new GameObject[btn_PointInfo];
-		_img_MyTacticsArr_Outline = new Image[btn_PointInfo];
-		_img_MyTacticsArr_Face = new Image[btn_PointInfo];
-		_img_OppTacticsArr_Outline = new Image[btn_PointInfo];
-		_img_OppTacticsArr_Face = new Image[btn_PointInfo];
+		_MyTacticsArr = new GameObject[ScGData.POSCOUNT];
+		_OppTacticsArr = new GameObject[ScGData.POSCOUNT];
+		_img_MyTacticsArr_Outline = new Image[ScGData.POSCOUNT];
+		_img_MyTacticsArr_Face = new Image[ScGData.POSCOUNT];
+		_img_OppTacticsArr_Outline = new Image[ScGData.POSCOUNT];
+		_img_OppTacticsArr_Face = new Image[ScGData.POSCOUNT];
 		_objBtnTacticSelect = new GameObject[2];
 		_isSetOppList = false;
 		_ArenaMenuUI = ScMainMenu.gMainMenu.ArenaMenu.transform.FindChild("ArenaMenu UI").gameObject;
@@ -145,7 +145,7 @@ public class ScArenaMenu : MonoBehaviour
 		_objBtnTacticSelect[0] = _ArenaStartUI.transform.FindChild("TacticsInfo/btn_Tactics1_Select").gameObject;
 		_objBtnTacticSelect[1] = _ArenaStartUI.transform.FindChild("TacticsInfo/btn_Tactics2_Select").gameObject;
 
-		for(int i = 0; i < btn_BattleStart; i++)
+		for(int i = 0; i < 10; i++)
 		{
 			_spRankNum[i] = Resources.Load("Images/ArenaMenuUI/" + "Img_BG_Rank"+i, typeof(Sprite)) as Sprite;
 		}
@@ -183,7 +183,7 @@ public class ScArenaMenu : MonoBehaviour
 			_btnOppClear[n].onClick.AddListener(() => { EventOppBtn("btn_Clear",n); });
 		}
 
-		for(int i = 0; i < btn_PointInfo; i++)
+		for(int i = 0; i < ScGData.POSCOUNT; i++)
 		{
 			int k = i % 9;
 			int j = i / 9;
@@ -284,8 +284,8 @@ public class ScArenaMenu : MonoBehaviour
 		_nOppLeader2 = new int[5];
 		_nOppLeader3 = new int[5];
 		_nOppBlockFormation = new int[5];
-		_nOppTacticsX = new int[5,btn_PointInfo];
-		_nOppTacticsZ = new int[5,btn_PointInfo];
+		_nOppTacticsX = new int[5,ScGData.POSCOUNT];
+		_nOppTacticsZ = new int[5,ScGData.POSCOUNT];
 
 		int nArrLength = 6;
 		int nJumpLength = 8;
@@ -308,7 +308,7 @@ public class ScArenaMenu : MonoBehaviour
 				_nOppLeader2[c] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[nArr[i]*nJumpLength + 4]);
 				_nOppLeader3[c] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[nArr[i]*nJumpLength + 5]);
 				_nOppBlockFormation[c] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[nArr[i]*nJumpLength + 6]);
-				for(int j = 0; j < btn_PointInfo; j++)
+				for(int j = 0; j < ScGData.POSCOUNT; j++)
 				{
 					_nOppTacticsX[c,j] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[nArr[i]*nJumpLength + 7].Substring(j*2+44,1));
 					_nOppTacticsZ[c,j] = int.Parse(ScNetMgr.guNetMgr.GetNetResultDataStr()[nArr[i]*nJumpLength + 7].Substring(j*2+45,1));
@@ -399,7 +399,7 @@ public class ScArenaMenu : MonoBehaviour
 			{
 				if(ScUserData.gUserData.nTeamOrder[_nTacticsNum,i] == j)
 				{
-					ScUserData.gUserData.nDeployImgNum[_nTacticsNum * btn_PointInfo + j] = ScUserData.gUserData.nImgNum[i];
+					ScUserData.gUserData.nDeployImgNum[_nTacticsNum * ScGData.POSCOUNT + j] = ScUserData.gUserData.nImgNum[i];
 					_img_MyTacticsArr_Face[j].sprite = ScGData.gData.sp_UI["UnitFaceS"+ScUserData.gUserData.nImgNum[i]];
 					_img_MyTacticsArr_Outline[j].sprite = ScUnitMenu.gUnitMenu.sp_OutLine_Tactics[j];
 					_img_MyTacticsArr_Face[j].color = Color.white;
@@ -599,10 +599,10 @@ public class ScArenaMenu : MonoBehaviour
 			_txAttDefRankNow.text = string.Format(ScLoadLanguage.gLoadLanguage.getString("tx_Rank"), "-");
 			_txAttDefRankNowPercent.text = "(-.--%)";
 		}
-		string str = ScUserData.gUserData.nArenaDefWin.ToString() + "/" + btn_BattleStart;
-		if(ScUserData.gUserData.nArenaDefWin >= btn_BattleStart)
+		string str = ScUserData.gUserData.nArenaDefWin.ToString() + "/" + 10;
+		if(ScUserData.gUserData.nArenaDefWin >= 10)
 		{
-			ScUserData.gUserData.nArenaDefWin = btn_BattleStart;
+			ScUserData.gUserData.nArenaDefWin = 10;
 			_RecordAtt.transform.FindChild("tx_List_DefSuccessReward").gameObject.GetComponent<Text>().text = string.Format("<color=#1a4350>{0}</color>", ScLoadLanguage.gLoadLanguage.getString("tx_List_DefSuccessReward"));
 			str = string.Format("<color=#1a4350>{0}</color>",str); 
 		}

@@ -501,7 +501,7 @@ public class ScVisitMenu : MonoBehaviour
   /// <summary> 버튼 액션 조작 (눌렀을때) </summary>
   public void ProcMouseButtonDown()
   {
-    if (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != btn_Speciality)
+    if (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != (int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE)
       return;
 
     if (Input.GetMouseButtonDown(0))
@@ -514,8 +514,8 @@ public class ScVisitMenu : MonoBehaviour
   public void ProcMouseButtonUp()
   {
     // 현재 위치가 유저정보 or 배치포메이션 일 때
-    if (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != btn_Close && 
-        ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != btn_Speciality)
+    if (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != (int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_VISIT && 
+        ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != (int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE)
       return;
 
     // 마우스 왼쪽버튼을 놓았을 때
@@ -524,7 +524,7 @@ public class ScVisitMenu : MonoBehaviour
       // 현재 위치 조정
       switch (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1])
       {
-        case btn_Close:
+        case (int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_VISIT:
           // 마을 유닛을 눌렀을 때 애니메이션 재생
           Ray ray1 = _VisitTownMenuCamera.ScreenPointToRay(Input.mousePosition);
           RaycastHit hit1;
@@ -550,7 +550,7 @@ public class ScVisitMenu : MonoBehaviour
           }
           break;
 
-        case btn_Speciality:
+        case (int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE:
           // 유저정보 유닛을 눌렀을 때 애니메이션 재생
           Ray ray2 = _VisitUnitMenuCamera.ScreenPointToRay(Input.mousePosition);
           RaycastHit hit2;
@@ -1365,7 +1365,7 @@ public class ScVisitMenu : MonoBehaviour
         if (objUnitInfoChar != null) Destroy(objUnitInfoChar);
         TacticsInfo.SetActive(true);
         UnitInfo.SetActive(false);
-        ScGData.gData.MenuDepth.Add(btn_Speciality);
+        ScGData.gData.MenuDepth.Add((int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE);
         ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
         ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
         InitCardSort();
