@@ -102,8 +102,8 @@ public class ScTopMenu : MonoBehaviour
 
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_MAIL]					= TopMenu.transform.FindChild("MenuTitle/img_Title_Mail").gameObject;				// 2017.08.31 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_UNITINFO]				= TopMenu.transform.FindChild("MenuTitle/img_Title_UnitDetail").gameObject;			// 2017.08.31 -     
-		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_LIST]	= TopMenu.transform.FindChild("MenuTitle/img_Title_Quest").gameObject;				// 2017.08.31 -   
-		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_SET]		= TopMenu.transform.FindChild("MenuTitle/img_Title_Quest").gameObject;				// 2017.08.31 -   
+		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_QUEST]	= TopMenu.transform.FindChild("MenuTitle/img_Title_Quest").gameObject;				// 2017.08.31 -   
+		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_PERIODQUEST]		= TopMenu.transform.FindChild("MenuTitle/img_Title_Quest").gameObject;				// 2017.08.31 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_LIST]			= TopMenu.transform.FindChild("MenuTitle/img_Title_Friend").gameObject;				// 2017.08.31 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_VISIT]			= TopMenu.transform.FindChild("MenuTitle/img_Title_Visit").gameObject;				// 2017.08.31 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE]			= TopMenu.transform.FindChild("MenuTitle/img_Title_Visit").gameObject;				// 2017.08.31 -   
@@ -502,11 +502,11 @@ public class ScTopMenu : MonoBehaviour
 			SetNoMedal ();																		// 2016.04.13 -     Top data 
 			SetMenuTitle (n);																	// 2016.04.13 -    
 			break;
-		case (int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_LIST:									// 2016.04.13 -     
+		case (int)ENUM_SCENE_STEP.STEP_MAIN_QUEST:									// 2016.04.13 -     
 			SetAllTop ();																		// 2016.04.13 -   Top data 
 			SetMenuTitle (n);																	// 2016.04.13 -    
 			break;
-		case (int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_SET:									// 2016.04.13 -      
+		case (int)ENUM_SCENE_STEP.STEP_MAIN_PERIODQUEST:									// 2016.04.13 -      
 			SetAllTop ();																		// 2016.04.13 -   Top data 
 			SetMenuTitle (n);																	// 2016.04.13 -    
 			break;
@@ -548,8 +548,8 @@ public class ScTopMenu : MonoBehaviour
 	{
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_MAIL].SetActive(false);													// 2016.04.13 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_UNITINFO].SetActive(false);												// 2016.04.13 -     
-		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_LIST].SetActive(false);										// 2016.04.13 -     
-		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_SET].SetActive(false);										// 2016.04.13 -     
+		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_QUEST].SetActive(false);										// 2016.04.13 -     
+		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_PERIODQUEST].SetActive(false);										// 2016.04.13 -     
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_LIST].SetActive(false);											// 2016.04.13 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_VISIT].SetActive(false);											// 2016.04.13 -   
 		_MenuTitle[(int)ENUM_SCENE_STEP.STEP_MAIN_OTHERPROFILE].SetActive(false);											// 2017.07.10 -     
@@ -829,8 +829,8 @@ public class ScTopMenu : MonoBehaviour
 			SetTopMenu (ScGData.gData.MenuDepth [ScGData.gData.MenuDepth.Count - 1]);											// 2018.06.07 - BattleField  
 			ScMainMenu.gMainMenu.SetMenuActive (ScGData.gData.MenuDepth [ScGData.gData.MenuDepth.Count - 1]);					// 2018.06.07 - BattleField   
 			break;
-		case (int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_LIST:																	// 2016.04.13 -     
-		case (int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT_SET:																	// 2016.04.13 -      
+		case (int)ENUM_SCENE_STEP.STEP_MAIN_QUEST:																	// 2016.04.13 -     
+		case (int)ENUM_SCENE_STEP.STEP_MAIN_PERIODQUEST:																	// 2016.04.13 -      
 		case (int)ENUM_SCENE_STEP.STEP_MAIN_FRIEND_VISIT:																		// 2016.07.08 -     
 		case (int)ENUM_SCENE_STEP.STEP_MAIN_BATTLE:																				// 2016.04.21 - 1P    
 		case (int)ENUM_SCENE_STEP.STEP_MAIN_ARENA:																				// 2016.07.10 -     

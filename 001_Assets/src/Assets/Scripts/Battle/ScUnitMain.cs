@@ -1568,7 +1568,7 @@ public partial class ScUnitMain : MonoBehaviour
 		{
 			yield return new WaitForSeconds(3.0f);
 			if(ScUserData.gUserData.isRepeat)
-				ScPopUpMenu.gPopUpMenu.EventPopupMenu((int)ePopUpType.RetryYes);
+				ScPopUpMenu.gPopUpMenu.EventPopupMenu(ScPopUpMenu.ACTION_REPEAT_MISSION);
 		}
 	}
 
@@ -1702,7 +1702,7 @@ public partial class ScUnitMain : MonoBehaviour
 		{
 			yield return new WaitForSeconds(3.0f);
 			if(ScUserData.gUserData.isRepeat)
-				ScPopUpMenu.gPopUpMenu.EventPopupMenu((int)ePopUpType.RepeatLabyrinth);
+				ScPopUpMenu.gPopUpMenu.EventPopupMenu(ScPopUpMenu.ACTION_REPEAT_LABYRINTH);
 		}
 	}
 

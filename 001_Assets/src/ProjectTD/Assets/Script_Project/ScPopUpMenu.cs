@@ -32,7 +32,7 @@ public partial class ScPopUpMenu : MonoBehaviour
 
                 }
                 break;
-            case (int)ePopUpType.ItemUnlock:
+            case ACTION_ITEM_MAXUP:
                 if(ScGData.gData.nItemInvenPrice[ScUserData.gUserData.nItemMax] <= ScUserData.gUserData.nShard)
                 {
                     ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID, true, 7204);
@@ -48,7 +48,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     SetConfirmPopUp(24, 0);
                 }
                 break;
-            case (int)ePopUpType.UnitUnlock:
+            case ACTION_UNIT_MAXUP:
                 if (ScGData.gData.nUnitInvenPrice[ScUserData.gUserData.nUnitMax] <= ScUserData.gUserData.nShard)
                 {
                     ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID, true, 1204);
@@ -64,7 +64,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     SetConfirmPopUp(24, 0);
                 }
                 break;
-            case (int)ePopUpType.UnitSell:
+            case ACTION_UNIT_SELL:
                 ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=" + ScUserData.gUserData.nUnitSeq[ScGData.gData.nCharaDetailNum].ToString(), true, 1203);
                 ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
 
@@ -79,15 +79,15 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 
                 break;
-            case (int)ePopUpType.ItemSell:
+            case ACTION_ITEM_SELL:
                 StartCoroutine(ScItemList.gItemList.SellItem());
                 break;
-            case (int)ePopUpType.ItemPromotion_1:
+            case ACTION_ITEM_PROMOTION_NOMAL:
                 ScItemList.gItemList.nNowBtnIndex = ScItemList.gItemList.nSelectIndex;
 
                 if (ScGData.gData.nItemPromotionPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nItemArrNum[ScItemList.gItemList.nNowBtnIndex]]] <= ScUserData.gUserData.nGold)
                 {
-                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(0, (int)itemUPeventType.THREEDAYPLANRESULT));
+                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(0, (int)itemUPeventType.NORMAL));
                 }
                 else
                 {
@@ -99,17 +99,17 @@ public partial class ScPopUpMenu : MonoBehaviour
 
                 if (ScGData.gData.nItemRefinePrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nItemArrNum[ScItemList.gItemList.nNowBtnIndex]]] <= ScUserData.gUserData.nGold)
                 {
-                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(0, (int)itemUPeventType.PROMOTION));
+                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(0, (int)itemUPeventType.REFINE));
                 }
                 else
                 {
                     SetConfirmPopUp(0, 0);
                 }
                 break;
-            case (int)ePopUpType.ItemPromotion_2:
+            case ACTION_EQUIP_PROMOTION_NORMAL:
                 if (ScGData.gData.nItemPromotionPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nGold)
                 {
-                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.THREEDAYPLANRESULT));
+                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.NORMAL));
                 }
                 else
                 {
@@ -119,14 +119,14 @@ public partial class ScPopUpMenu : MonoBehaviour
             case 58://장비강화팝업 강화하기버튼
                 if (ScGData.gData.nItemRefinePrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nGold)
                 {
-                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.PROMOTION));
+                    StartCoroutine(ScItemPowerUp.gItemPowerUp.ResultItempPromotion(1, (int)itemUPeventType.REFINE));
                 }
                 else
                 {
                     SetConfirmPopUp(0, 0);
                 }
                 break;
-            case (int)ePopUpType.CardPowerUpUse:
+            case ACTION_UNIT_POWERUP:
                 ScUnitPowerUp.gUnitPowerUp.objUseCard.SetActive(true);
                 ScUnitListMenu.gUnitListMenu.objUnitListCard[ScGData.gData.nCharaUseNum].transform.FindChild("img_Select").gameObject.SetActive(true);
 
@@ -153,7 +153,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScUnitPowerUp.gUnitPowerUp.UnitPowerUpMenuUI.transform.FindChild("PowerUpInfo/tx_Materia_Percent_Value").GetComponent<Text>().text = ScGData.gData.nUnitPowerUpRate[ScUserData.gUserData.nGrade[ScGData.gData.nCharaUseNum], ScUserData.gUserData.nGrade[ScGData.gData.nCharaDetailNum]].ToString();
                 ScUnitPowerUp.gUnitPowerUp.UnitPowerUpMenuUI.transform.FindChild("PowerUpInfo/tx_Bonus_Percent_Value").GetComponent<Text>().text = _nPowerUpBouns.ToString();
                 break;
-            case (int)ePopUpType.CardPowerUpMaterial:
+            case ACTION_UNIT_POWERUP_CANCEL:
                 btn[2].onClick.RemoveAllListeners();
                 btn[2].onClick.AddListener(() =>
                 {
@@ -161,12 +161,12 @@ public partial class ScPopUpMenu : MonoBehaviour
                 });
                 ScUnitListMenu.gUnitListMenu.objUnitListCard[ScGData.gData.nCharaUseNum].transform.FindChild("img_Select").gameObject.SetActive(false);
                 break;
-            case (int)ePopUpType.StoryEvent_0:
+            case ACTION_ITEM_POWERUP:
                 ScItemList.gItemList.SubEventItemSelect(ScItemList.gItemList.nSelectIndex);
                 break;
-            case (int)ePopUpType.StoryEvent_1:
+            case ACTION_ITEM_POWERUP_CANCEL:
                 break;
-            case (int)ePopUpType.Shop:
+            case ACTION_BATTLE_SELECT:
                 if (ScUserData.gUserData.nTutorial == 0)
                 {
                     ScTutorial.gTutorial.NextTutorialStep();
@@ -177,21 +177,21 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 break;
             //미션 보상팝업 확인버튼
-            case (int)ePopUpType.QuestReward_0:
+            case ACTION_QUEST_MOVE:
                 if (ScUserData.gUserData.nCompleteQuestID < 2000)
                 {
-                    StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)QuestType.QuestComplete,
+                    StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)ENUM_SCENE_STEP.STEP_MAIN_QUEST,
                         ScGData.gData.nQuestGroupNum[ScUserData.gUserData.nCompleteQuestArrNum], true));
                 }
                 else
                 {
-                    StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)QuestType.PeriodQuestComplete,
+                    StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)ENUM_SCENE_STEP.STEP_MAIN_PERIODQUEST,
                         ScGData.gData.nQuestGroupNum[ScUserData.gUserData.nCompleteQuestArrNum] - 5, true));
                 }
                 ScUserData.gUserData.nCompleteQuestID = 0;
 
                 break;
-            case (int)ePopUpType.QuestReward_1:
+            case ACTION_QUEST_OK:
                 if (ScUserData.gUserData.nCompleteQuestID < 2000)
                 {
                     ScGData.gData.isNormalQuestAchieve = true;
@@ -202,10 +202,10 @@ public partial class ScPopUpMenu : MonoBehaviour
                 }
                 ScUserData.gUserData.nCompleteQuestID = 0;
                 break;
-            case (int)ePopUpType.EquipCost:
+            case ACTION_ITEM_EQUIP:
                 StartCoroutine(ScItemList.gItemList.ResultEquip());
                 break;
-            case (int)ePopUpType.ShopBuy:
+            case ACTION_SHOP_BUY:
                 ScShopMenu.gShopMenu.ResultShopBuy();
                 if(ScUserData.gUserData.nTutorial < 3)
                 { 
@@ -215,10 +215,10 @@ public partial class ScPopUpMenu : MonoBehaviour
                     }
                 }
                 break;
-            case (int)ePopUpType.InAppBilling:
+            case ACTION_SHOP_BUY_CASH:
                 ScShopMenu.gShopMenu.SetInAppBilling();
                 break;
-            case (int)ePopUpType.ChaCheckDefTac:
+            case ACTION_DEFMAP_SELECT:
                 if(ScUserData.gUserData.nDefMap == _nDefMapNow)
                 {
                     break;
@@ -231,7 +231,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScUnitMenu.gUnitMenu.isTacticsSetting = true;
 
                 break;
-            case (int)ePopUpType.UnitGacha:
+            case ACTION_UNITGACHA_CONFIRM:
                 isBack = true;
                 UnitGachaPopUp.SetActive(false);
 
@@ -247,13 +247,13 @@ public partial class ScPopUpMenu : MonoBehaviour
                 }
 
                 break;
-            case (int)ePopUpType.FriendRemove:
+            case ACTION_DELETE_FREIND:
                 StartCoroutine(ScFriendMenu.gFriendMenu.Remove(ScFriendMenu.gFriendMenu.nSelectFriendIndex, ScFriendMenu.gFriendMenu.strSelectFriendID));
                 break;
-            case (int)ePopUpType.CheckArenaOppReq:
+            case ACTION_RECONNECT:
                 ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
                 break;
-            case (int)ePopUpType.RaidConfirm:
+            case ACTION_ENTER_ARENA:
                 ScBattleSelect.gBattleSelect.nTacticsNum = ScClientSaveData.gSaveData.nClientSaveData[2, 9];
                 ScUserData.gUserData.nClickMapNum = 0;
 
@@ -264,22 +264,22 @@ public partial class ScPopUpMenu : MonoBehaviour
 
                 ScClientSaveData.gSaveData.SetWrite();
                 break;
-            case (int)ePopUpType.Notice:
+            case ACTION_OPTION_NOTICE:
                 SetNoticePopUp();
                 break;
-            case (int)ePopUpType.OfficialHomepage:
+            case ACTION_OPTION_OFFICAIL:
                 Application.OpenURL(ScGData.gData.strOfficialSiteURL);
                 break;
-            case (int)ePopUpType.Attendance:
+            case ACTION_OPTION_ATTENDANCE:
                 StartCoroutine(SetAttendancePopUp());
                 break;
-            case (int)ePopUpType.NotTodayCheck:
+            case ACTION_EVENTBANNER_NOTTODAY:
                 ScClientSaveData.gSaveData.nClientSaveData[2, 12] = (int)(int.Parse(System.DateTime.Today.Day.ToString("00")));
                 ScClientSaveData.gSaveData.SetWrite();
 
                 EventBanner_PopUp.transform.FindChild("img_NotTodayCheck").gameObject.SetActive(true);
                 break;
-            case (int)ePopUpType.ShopMedalMove:
+            case ACTION_ADVERTISEMENT_PURCHASE:
                 ScShopMenu.gShopMenu.EventShopMenuButton(3);
                 if (ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1] != 2)
                 {
@@ -288,30 +288,30 @@ public partial class ScPopUpMenu : MonoBehaviour
                     ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 }
                 break;
-            case (int)ePopUpType.Update:
+            case ACTION_CLIENTCHECK:
                 Application.OpenURL("market://details?id=com.dorrizo.tacticscrushgb");
                 Application.Quit();
                 break;
-            case (int)ePopUpType.GameClose:
+            case ACTION_SERVERCHECK:
                 Application.Quit();
                 break;
-            case (int)ePopUpType.Setting:
+            case ACTION_OPTION_LANGUAGE:
                 SetLanguagePopUp();
                 break;
-            case (int)ePopUpType.LanguageChange:
+            case ACTION_LANGUAGE_CHANGE:
                 ScClientSaveData.gSaveData.nClientSaveData[2, 13] = _nSelectLanguage;
 
                 ScClientSaveData.gSaveData.SetWrite();
                 // 언어 변경은 종료 후 재시작
                 Application.Quit();
                 break;
-            case (int)ePopUpType.PushOn:
+            case ACTION_AGREEMENT:
                 ScLoading.guLoading.nLoadingState = (int)ScLoading.eLoadingState.Login;
                 ScClientSaveData.gSaveData.nClientSaveData[2, 14] = 1;
 
                 ScClientSaveData.gSaveData.SetWrite();
                 break;
-            case (int)ePopUpType.FreeMedal:
+            case ACTION_WATCH_AD:
                 if(ScGData.gData.nShopItemID[ScShopMenu.gShopMenu.nNowSelectItemIndex] == (int)ePurchaseType.MEDAL9 && ScUserData.gUserData.nMedal + int.Parse(ScGData.gData.strShopItemNumber[ScShopMenu.gShopMenu.nNowSelectItemIndex]) > 999)
                 {
                     SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),
@@ -322,13 +322,13 @@ public partial class ScPopUpMenu : MonoBehaviour
                     ScAdMgr.gAdMgr.ShowAd();
                 }
                 break;
-            case (int)ePopUpType.CouponUse:
+            case ACTION_POPUP_RECOMMEND:
                 ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=0=", true, 10300);
                 ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
 
                 StartCoroutine(SetRecommendPopUp());
                 break;
-            case (int)ePopUpType.RecommendInput:
+            case ACTION_RECOMMEND:
                 if (_txInputField.text == ScUserData.gUserData.strUserName)
                 {
                     SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),
@@ -342,14 +342,14 @@ public partial class ScPopUpMenu : MonoBehaviour
                     StartCoroutine(SetRecommend());
                 }
                 break;
-            case (int)ePopUpType.CouponInput:
+            case ACTION_POPUP_COUPON:
                 SetCouponPopUp();
                 break;
-            case (int)ePopUpType.CouponSend:
+            case ACTION_COUPON:
                 if(ScLoading.guLoading.CheckAllowWord(_txInputField.text, 2) == false)
                 {
                     SetMessagePopUp(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Title_Message"),
-                        ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NowAllowedText"), (int)ePopUpType.CouponInput);
+                        ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NowAllowedText"), ACTION_POPUP_COUPON);
                 }
                 else
                 {
@@ -359,14 +359,14 @@ public partial class ScPopUpMenu : MonoBehaviour
                     StartCoroutine(SetCoupon());
                 }
                 break;
-            case (int)ePopUpType.Die_Complete:
+            case ACTION_START_DOWNLOAD_ASSET:
                 StartCoroutine(ScLoadAsset.gAsset.LoadAsset());
 
                 break;
-            case (int)ePopUpType.Die_Ok:
+            case ACTION_REDOWNLOAD_ASSET:
                 StartCoroutine(ScLoadAsset.gAsset.DownloadAssetBundle(ScLoadAsset.gAsset.nNowAssetRow, ScLoadAsset.gAsset.nNowAssetColumn));
                 break;
-            case (int)ePopUpType.FriendRaidGiveUp:
+            case ACTION_GIVE_UP_ARENA:
                 Time.timeScale = 1.0f;
 
                 ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=" + ScUserData.gUserData.strArenaOppID + "=0=0=", true, 5011);
@@ -381,11 +381,11 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", ao2));
                 break;
 
-            case (int)ePopUpType.Card_Sell_Batch:
+            case ACTION_UNIT_GROUP_SELL:
                 StartCoroutine(ScUnitListMenu.gUnitListMenu.SellGroup());
                 break;
 
-            case (int)ePopUpType.TutorialCancel:
+            case ACTION_TUTORIAL_0:
                 ScGData.gData.nBattleType = (int)ScGData.BattleType.TUTORIAL;    
                 ScTutorial.gTutorial.SetNowTutorialNum(0);
                 ScBattleSelect.gBattleSelect.nTacticsNum = 0;
@@ -393,7 +393,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGData.gData.strChangeScenesName = Scenes.SnBattle.ToString();
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(5.0f, Scenes.SnBattle.ToString(), Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
                 break;
-            case (int)ePopUpType.TutorialOk:
+            case ACTION_TUTORIAL_1:
                 ScGData.gData.nBattleType = (int)ScGData.BattleType.TUTORIAL;
                 ScUserData.gUserData.nTutorial = 1;
                 ScTutorial.gTutorial.SetNowTutorialNum(1);
@@ -402,7 +402,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGData.gData.strChangeScenesName = Scenes.SnBattle.ToString();
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(5.0f, Scenes.SnBattle.ToString(), Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
                 break;
-            case (int)ePopUpType.UnequipCost:
+            case ACTION_ITEM_UNEQUIP:
                 if (ScGData.gData.nItemUnequipPrice[ScGData.gData.nItemGrade[ScUserData.gUserData.nEquipArrNum[ScEquipMenu.gEquipMenu.nEquipNum, ScGData.gData.nCharaDetailNum]]] <= ScUserData.gUserData.nShard)
                 {
                     StartCoroutine(ScItemList.gItemList.ResultUnequip());
@@ -412,7 +412,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     SetConfirmPopUp(24, 0);
                 }
                 break;
-            case (int)ePopUpType.RetryYes:
+            case ACTION_REPEAT_MISSION:
                 ScGData.gData.strChangeScenesName = Scenes.SnBattle.ToString();
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(5.0f, Scenes.SnBattle.ToString(), Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
 
@@ -422,7 +422,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScClientSaveData.gSaveData.nClientSaveData[2, 7] = ScUserData.gUserData.nClickMapNum;
                 ScClientSaveData.gSaveData.SetWrite();
                 break;
-            case (int)ePopUpType.RepeatLabyrinth:
+            case ACTION_REPEAT_LABYRINTH:
                 ScGData.gData.strChangeScenesName = Scenes.SnBattle.ToString();
                 ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(5.0f, Scenes.SnBattle.ToString(), Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
 
@@ -431,37 +431,37 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScUserData.gUserData.nClickMapNum = ScLabyrinthMenu.gLabyrinthMenu.GetLabyrinthSelectFloor();
                 ScGData.gData.nBattleType = (int)ScGData.BattleType.LABYRINTH;
                 break;
-			case (int)ePopUpType.Goto_IF_ItemList:
+			case ACTION_BATTLESELECT_MISSION:
 				if (ScUserData.gUserData.nTutorial == 0)
 				{
 					ScTutorial.gTutorial.NextTutorialStep();
 				}
 
-				ScGData.gData.MenuDepth.Add((int)eMenuDepth.IF_ItemList);
+				ScGData.gData.MenuDepth.Add((int)ENUM_SCENE_STEP.STEP_MAIN_BATTLESELECT);
 				ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 				ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 				break;
 
-			case (int)ePopUpType.GotoTransform:
-				ScGData.gData.MenuDepth.Add((int)eMenuDepth.UnitForm);
+			case ACTION_BATTLESELECT_ARENA:
+				ScGData.gData.MenuDepth.Add((int)ENUM_SCENE_STEP.STEP_MAIN_ARENA);
 				ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 				ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
 				ScAdMob.gAdMob.SetBannerViewActive(false);
 				break;
-            case (int)ePopUpType.RedirectToBrunch:
-                ScGData.gData.MenuDepth.Add((int)eMenuDepth.Branch);
+            case ACTION_BATTLESELECT_LABYRINTH:
+                ScGData.gData.MenuDepth.Add((int)ENUM_SCENE_STEP.STEP_MAIN_LABYRINTH);
                 ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 ScAdMob.gAdMob.SetBannerViewActive(false);
                 break;
-            case (int)ePopUpType.RedirectToEventBoss:
-                ScGData.gData.MenuDepth.Add((int)eMenuDepth.EventBoss);
+            case ACTION_BATTLESELECT_BATTLEFIELD:
+                ScGData.gData.MenuDepth.Add((int)ENUM_SCENE_STEP.STEP_MAIN_BATTLEFIELD);
                 ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 ScAdMob.gAdMob.SetBannerViewActive(false);
                 break;
 
-			case (int)ePopUpType.PushTutorialTransForm:
+			case ACTION_DEFTEAM_NUM_OK:
                 {
                     if (ScUnitMenu.gUnitMenu.nNetCallState == 0)
                         ScUnitMenu.gUnitMenu.nNetCallState = 1;
@@ -470,20 +470,20 @@ public partial class ScPopUpMenu : MonoBehaviour
                 }
                 break;
 
-            case (int)ePopUpType.ExtraNoticePopUpClose:
+            case ACTION_ADMOB_BANNER_HIDE:
                 ScAdMob.gAdMob.SetBannerViewActive(false);
                 break;
 
-            case (int)ePopUpType.ReviewReward:
+            case ACTION_REVIEW_OK:
                 isReviewOn = true;
                 Application.OpenURL("market://details?id=com.dorrizo.tacticscrushgb");
                 StartCoroutine(SetReviewReward());
                 break;
-            case (int)ePopUpType.ReviewPopUp:
+            case ACTION_REVIEW_CANCEL:
                 ScClientSaveData.gSaveData.nClientSaveData[(int)ScClientSaveData.eClientSaveData.Client, (int)ScClientSaveData.eClientSaveDataIndex.ReviewRewardClick] = _nReviewNow;
                 ScClientSaveData.gSaveData.SetWrite();
                 break;
-            case (int)ePopUpType.FB_Share:
+            case ACTION_FEED_FACEBOOK:
                 ScFacebook.gFacebook.FeedShare();
                 break;
 
@@ -494,7 +494,7 @@ public partial class ScPopUpMenu : MonoBehaviour
     {
         switch (n)
         {
-            case (int)ePopUpType.HomepageRaiseNotiCancle:
+            case ACTION_CAFE_OPEN:
                 Application.OpenURL(ScGData.gData.strOfficialSiteURL);
                 break;
         }
