@@ -524,7 +524,7 @@ public class ScTown : MonoBehaviour
                 ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 break;
             case 3: //Shop
-                ScShopMenu.gShopMenu.EventShopMenuButton((int)eShopMenuType.Gem);
+                ScShopMenu.gShopMenu.EventShopMenuButton((int)eShopMenuType.Shard);
                 ScGData.gData.MenuDepth.Add((int)eDepth.ShopMenu);
                 ScMainMenu.gMainMenu.SetMenuActive(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
                 ScTopMenu.gTopMenu.SetTopMenu(ScGData.gData.MenuDepth[ScGData.gData.MenuDepth.Count - 1]);
@@ -538,7 +538,7 @@ public class ScTown : MonoBehaviour
                 ScAdMob.gAdMob.SetBannerViewActive(true);
                 break;
             case 2: //NormalQuest
-                StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)eNetCallBack.GetNormalQuestData, 0, true));
+                StartCoroutine(ScQuest.gQuest.SetNetQuestData((int)ENUM_SCENE_STEP.STEP_MAIN_QUEST, 0, true));
                 break;
             case 5: // FriendMgr
                 if (ScNetMgr.guNetMgr.GetIsNowConnecting() == false)
@@ -568,7 +568,7 @@ public class ScTown : MonoBehaviour
                 ScPopUpMenu.gPopUpMenu.SetTutorialPopUp();
                 break;
             case 11: //Recommend
-                ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=0=", true, (int)eNetCallBack.CheckDefenderUpdate);
+                ScNetMgr.guNetMgr.SetNetCallData(ScClientSaveData.gSaveData.nClientSaveData[2, 13] + "=0=0=0=" + ScGData.gData.strUserSeq + "=" + ScGData.gData.strUserID + "=0=", true, 10300);
                 ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
                 StartCoroutine(ScPopUpMenu.gPopUpMenu.SetRecommendPopUp());
                 break;
