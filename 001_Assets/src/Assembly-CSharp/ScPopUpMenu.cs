@@ -109,7 +109,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     _nTownPopUpStep = 8;
                 }
                 //이미 오늘 본 경우 넘어간다.
-                else if (int.Parse(System.DateTime.Today.Day.ToString("00")) == ScClientSaveData.gSaveData.nClientSaveData[2, 12])
+                else if (System.DateTime.Today.Day == ScClientSaveData.gSaveData.nClientSaveData[2, 12])
                 {
                     _nTownPopUpStep = 6;
                 }
@@ -126,14 +126,14 @@ public partial class ScPopUpMenu : MonoBehaviour
             //----------DAILY----------
             case 6:
                 //일일팩
-                if ((Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) || int.Parse(System.DateTime.Today.Day.ToString("00")) == ScClientSaveData.gSaveData.nClientSaveData[2, 22] || ScUserData.gUserData.nPayingUser > 0)
+                if ((Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) || System.DateTime.Today.Day == ScClientSaveData.gSaveData.nClientSaveData[2, 22] || ScUserData.gUserData.nPayingUser > 0)
                 {
                     _nTownPopUpStep = 8;
                 }
                 else
                 {
                     ScWebView.gScWebview.StartWebView(transform.FindChild("PopUpMenu UI"), ScGData.gData.strFirstPayEventURL, false, string.Empty, string.Empty);
-                    ScClientSaveData.gSaveData.nClientSaveData[2, 22] = int.Parse(System.DateTime.Today.Day.ToString("00"));
+                    ScClientSaveData.gSaveData.nClientSaveData[2, 22] = System.DateTime.Today.Day;
                     ScClientSaveData.gSaveData.SetWrite();
                     _nTownPopUpStep++;
                 }

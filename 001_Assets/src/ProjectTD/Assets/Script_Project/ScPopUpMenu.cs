@@ -20,8 +20,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                     ScGData.gData.MenuDepth.Clear();
                     ScGData.gData.MenuDepth.Add(0);
                     ScGData.gData.strChangeScenesName = "SnMainMenu";
-                    AsyncOperation ao = Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString());
-                    ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", ao));
+                    ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
                 }
                 break;
             case 3:
@@ -274,7 +273,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 StartCoroutine(SetAttendancePopUp());
                 break;
             case ACTION_EVENTBANNER_NOTTODAY:
-                ScClientSaveData.gSaveData.nClientSaveData[2, 12] = (int)(int.Parse(System.DateTime.Today.Day.ToString("00")));
+                ScClientSaveData.gSaveData.nClientSaveData[2, 12] = System.DateTime.Today.Day;
                 ScClientSaveData.gSaveData.SetWrite();
 
                 EventBanner_PopUp.transform.FindChild("img_NotTodayCheck").gameObject.SetActive(true);
@@ -377,8 +376,7 @@ public partial class ScPopUpMenu : MonoBehaviour
                 ScGData.gData.MenuDepth.Clear();
                 ScGData.gData.MenuDepth.Add(0);
                 ScGData.gData.strChangeScenesName = "SnMainMenu";
-                AsyncOperation ao2 = Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString());
-                ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", ao2));
+                ScGameLoading.gGameLoading.StartCoroutine(ScGameLoading.gGameLoading.LoadingStart(3.0f, "SnMainMenu", Application.LoadLevelAsync(Scenes.SnEmptyLoading.ToString())));
                 break;
 
             case ACTION_UNIT_GROUP_SELL:
