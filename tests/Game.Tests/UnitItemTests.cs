@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Units and items (jobs.md §2.E, §2.F), from the town as a player would, against the server stand-in.
+// Units and items, from the town as a player would, against the server stand-in.
 // A new account is in the tutorial, which lets the unit list and the board take no touch; the town is reached past it the way
 // its last step ends it (ScTutorial: nTutorial 3, then 3210 to the server). Awakening takes its material by a drag onto the
 // material slot (the console's `drag`), evolution by a tap on the unit list that the evolution camera's ray doesn't hit.
