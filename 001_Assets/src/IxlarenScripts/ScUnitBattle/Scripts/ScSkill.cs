@@ -64,9 +64,9 @@ public class ScSkill : MonoBehaviour
                 ScUnitMain.guUnitMain.objSkillCircle2.SetActive(true);
                 ScUnitMain.guUnitMain.objSkillCircle2.transform.position = ScUnitMain.guUnitMain.GetUnit()[this._nUseUnit].GetObjPos();
                 ScUnitMain.guUnitMain.objSkillCircle2.transform.localRotation = ScUnitMain.guUnitMain.GetUnit()[this._nUseUnit].GetObjUnit().transform.localRotation;
-                if ((double)this._fSkillDistance > 0.0)
+                if (this._fSkillDistance > 0f)
                     ScUnitMain.guUnitMain.objSkillCircle2.transform.Translate(Vector3.forward * this._fSkillDistance);
-                if ((double)this._fSkillRange != 1.0)
+                if (this._fSkillRange != 1f)
                     ScUnitMain.guUnitMain.objSkillCircle2.transform.localScale = new Vector3(this._fSkillRange * 2f, 1f, this._fSkillRange * 2f);
                 break;
             case 4:
@@ -92,7 +92,7 @@ public class ScSkill : MonoBehaviour
                 ScUnitMain.guUnitMain.objSkillCircle2.SetActive(true);
                 ScUnitMain.guUnitMain.objSkillCircle2.transform.position = ScUnitMain.guUnitMain.GetUnit()[this._nUseUnit].GetObjPos();
                 ScUnitMain.guUnitMain.objSkillCircle2.transform.localRotation = ScUnitMain.guUnitMain.GetUnit()[this._nUseUnit].GetObjUnit().transform.localRotation;
-                if ((double)this._fSkillRange != 1.0)
+                if (this._fSkillRange != 1f)
                     ScUnitMain.guUnitMain.objSkillCircle2.transform.localScale = new Vector3(this._fSkillDistance * 2f, 1f, this._fSkillDistance * 2f);
                 break;
         }
@@ -147,12 +147,12 @@ public class ScSkill : MonoBehaviour
         Unit[this._nUseUnit].SetSkillPhase(0);
         if (ScGData.gData.nUSkillCastEff[ScGData.gData.GetSkillIArrNum(Unit[this._nUseUnit].GetActionSkillID())] == 0)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain.GetPfSkillCastEffect(0), Unit[this._nUseUnit].GetObjPos(), Quaternion.identity);
-            this.StartCoroutine(gameObject.GetComponent<ScParticleScaler>().ReScale());
+            GameObject objCastEffect = Instantiate(ScUnitMain.guUnitMain.GetPfSkillCastEffect(0), Unit[this._nUseUnit].GetObjPos(), Quaternion.identity);
+            this.StartCoroutine(objCastEffect.GetComponent<ScParticleScaler>().ReScale());
         }
         else
         {
-            GameObject objCastEffect = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain._pfEff[ScGData.gData.nUSkillCastEff[ScGData.gData.GetSkillIArrNum(Unit[this._nUseUnit].GetActionSkillID())]], Unit[this._nUseUnit].GetObjPos(), Quaternion.identity);
+            GameObject objCastEffect = Instantiate(ScUnitMain.guUnitMain._pfEff[ScGData.gData.nUSkillCastEff[ScGData.gData.GetSkillIArrNum(Unit[this._nUseUnit].GetActionSkillID())]], Unit[this._nUseUnit].GetObjPos(), Quaternion.identity);
             objCastEffect.transform.localRotation = Unit[this._nUseUnit].GetObjUnit().transform.localRotation;
         }
         if (ScMissionMain.guMissionMain.isTutorial && ScGData.gData.nBattleType == 6 && (ScTutorial.gTutorial.GetTutorialStep() == 8 || ScTutorial.gTutorial.GetTutorialStep() == 17 || ScTutorial.gTutorial.GetTutorialStep() == 25))
@@ -349,20 +349,20 @@ public class ScSkill : MonoBehaviour
                     switch (nNoticeType)
                     {
                         case 0:
-                            aobjNotice[index] = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain.pfSAttMagicCircle);
+                            aobjNotice[index] = Instantiate(ScUnitMain.guUnitMain.pfSAttMagicCircle);
                             aobjNotice[index].transform.LookAt(ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetTargetIndex()].GetObjPos());
                             aobjNotice[index].transform.rotation = UseUnit.GetObjUnit().transform.rotation;
                             this._nSerchTargetIndex[index] = nUserIndex;
                             break;
                         case 1:
-                            aobjNotice[index] = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain.pfSAttBGLine);
+                            aobjNotice[index] = Instantiate(ScUnitMain.guUnitMain.pfSAttBGLine);
                             aobjNotice[index].transform.position = UseUnit.GetObjPos();
                             aobjNotice[index].transform.LookAt(ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetTargetIndex()].GetObjPos());
                             aobjNotice[index].transform.Translate(Vector3.forward * 10f);
                             this._nTargetNum = 0;
                             break;
                         case 2:
-                            aobjNotice[index] = UnityEngine.Object.Instantiate(Resources.Load("Prefebs/SnBattle/PfDragHand")) as GameObject;
+                            aobjNotice[index] = Instantiate(Resources.Load("Prefebs/SnBattle/PfDragHand")) as GameObject;
                             aobjNotice[index].transform.position = UseUnit.GetObjPos();
                             aobjNotice[index].transform.LookAt(ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetTargetIndex()].GetObjPos());
                             aobjNotice[index].transform.Translate(Vector3.forward * 10f);
@@ -373,7 +373,7 @@ public class ScSkill : MonoBehaviour
                 UseUnit.SetAttackState(2);
                 UseUnit.SetAttFrameNum(0);
                 UseUnit.GetUnitAni()[UseUnit.GetStrAttack()].speed = 0.2f;
-                GameObject objCastEffect = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain.GetPfSkillCastEffect(0), UseUnit.GetObjPos(), Quaternion.identity);
+                Instantiate(ScUnitMain.guUnitMain.GetPfSkillCastEffect(0), UseUnit.GetObjPos(), Quaternion.identity);
                 this.SetTargetStartEnd(nUserIndex, this.GetTargetForce(nUserIndex, nTargetForce));
                 if (nSkillType == 55)
                 {
@@ -381,11 +381,11 @@ public class ScSkill : MonoBehaviour
                     int index = 0;
                     while (nTargetStart < this._nTargetEnd && index < aobjNotice.Length)
                     {
-                        if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null) && (double)Vector3.Distance(ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), UseUnit.GetObjPos()) >= 10.0)
+                        if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() != null && Vector3.Distance(ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), UseUnit.GetObjPos()) >= 10f)
                         {
                             this._nSerchTargetIndex[index] = nTargetStart;
                             ScUnitMain.guUnitMain.GetUnit()[nUserIndex].SetSkillTarget(index, nTargetStart);
-                            aobjNotice[index] = UnityEngine.Object.Instantiate(Resources.Load("Prefebs/SnBattle/PfDragHand")) as GameObject;
+                            aobjNotice[index] = Instantiate(Resources.Load("Prefebs/SnBattle/PfDragHand")) as GameObject;
                             aobjNotice[index].transform.position = new Vector3(UseUnit.GetObjPos().x, 1f, UseUnit.GetObjPos().z);
                             Vector3 vTargetPos = ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().transform.position;
                             aobjNotice[index].transform.localScale = new Vector3(1f, 1f, Vector3.Distance(UseUnit.GetObjPos(), vTargetPos));
@@ -444,7 +444,7 @@ public class ScSkill : MonoBehaviour
                             UseUnit.SetSkillEffectPos(1, UseUnit.GetBSANotice()[1].transform.position);
                             UseUnit.SetSkillEffectPos(2, UseUnit.GetBSANotice()[2].transform.position);
                         }
-                        if ((double)fNoticeScale != 1.0)
+                        if (fNoticeScale != 1f)
                         {
                             UseUnit.GetBSANotice()[index].GetComponent<ScParticleScaler>().fParticleScale = fNoticeScale;
                             this.StartCoroutine(UseUnit.GetBSANotice()[index].GetComponent<ScParticleScaler>().ReScale());
@@ -462,7 +462,7 @@ public class ScSkill : MonoBehaviour
                 {
                     for (int index = 0; index < 12; ++index)
                     {
-                        if ((UnityEngine.Object)UseUnit.GetBSANotice()[index] == (UnityEngine.Object)null || (UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetSkillTarget(index)].GetObjUnit() == (UnityEngine.Object)null)
+                        if (UseUnit.GetBSANotice()[index] == null || ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetSkillTarget(index)].GetObjUnit() == null)
                             break;
                         if (!ScUnitMain.guUnitMain.GetUnit()[UseUnit.GetSkillTarget(index)].GetIsDead())
                         {
@@ -488,7 +488,7 @@ public class ScSkill : MonoBehaviour
                     break;
             case 3:
                 UseUnit.GetAudioBSSKIll().clip = ScGData.gData.aud_BS_Skill[nSkillType];
-                if ((double)this._fSkillRemainTime == 0.0)
+                if (this._fSkillRemainTime == 0f)
                 {
                     UseUnit.GetAudioBSSKIll().loop = false;
                     this.PlaySkillSound(UseUnit.GetAudioBSSKIll());
@@ -499,7 +499,7 @@ public class ScSkill : MonoBehaviour
                     this.StartCoroutine(this.PlaySkillSoundTime(UseUnit.GetAudioBSSKIll(), this._fSkillRemainTime));
                 }
                 for (int index = 0; index < this._nTargetNum; ++index)
-                    UnityEngine.Object.Destroy((UnityEngine.Object)UseUnit.GetBSANotice()[index]);
+                    Destroy(UseUnit.GetBSANotice()[index]);
                 switch (nSkillType)
                 {
                     case 51:
@@ -551,7 +551,7 @@ public class ScSkill : MonoBehaviour
                         this.SetTargetStartEnd(nUserIndex, this.GetTargetForce(nUserIndex, nTargetForce));
                         for (int nTargetStart = this._nTargetStart; nTargetStart < this._nTargetEnd; ++nTargetStart)
                         {
-                            if (ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null))
+                            if (ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() != null)
                             {
                                 this.SetSkillEffectPos(this._nSkillEffect, ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), UseUnit.GetObjUnit().transform.localEulerAngles, Vector3.forward, this._fSkillDistance, this._fSkillEffectScale, this._fSkillRemainTime);
                                 ScUnitMain.guUnitMain.MakeSummonUnit(nTargetStart, ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos());
@@ -582,11 +582,10 @@ public class ScSkill : MonoBehaviour
     {
         if (!UseUnit.GetIsBoss() || UseUnit.GetState() != 20)
             return;
-        int attackState = UseUnit.GetAttackState();
-        if (attackState < 3)
+        if (UseUnit.GetAttackState() < 3)
         {
             for (int index = 0; index < UseUnit.GetBSANotice().Length; ++index)
-                UnityEngine.Object.Destroy((UnityEngine.Object)UseUnit.GetBSANotice()[index]);
+                Destroy(UseUnit.GetBSANotice()[index]);
         }
         UseUnit.SetAttackState(1);
         UseUnit.SetIsMove(true);
@@ -595,45 +594,45 @@ public class ScSkill : MonoBehaviour
     public IEnumerator ProcRemainSkill(int nUserIndex, Vector3 vSkillPos, float fSkillRange, int nSkillLv, float fTime, float fInterval, string strSkill)
     {
         float temp = fInterval;
-        while ((double)fTime > 0.0)
+        while (fTime > 0f)
         {
             fTime -= ScUnitMain.guUnitMain.fPassDeltaTime;
             temp -= ScUnitMain.guUnitMain.fPassDeltaTime;
-            if ((double)temp < 0.0)
+            if (temp < 0f)
             {
                 this.ProcSkill(nUserIndex, vSkillPos, fSkillRange, nSkillLv, strSkill);
                 temp += fInterval;
             }
-            yield return (object)null;
+            yield return null;
         }
     }
 
     public IEnumerator ProcMoveSkill(int nUserIndex, GameObject objSkill, float fSkillRange, float fMove, int nSkillLv, float fTime, float fInterval, string strSkill)
     {
         float temp = fInterval;
-        while ((double)fTime > 0.0)
+        while (fTime > 0f)
         {
-            if ((double)Time.timeScale == 0.0)
+            if (Time.timeScale == 0f)
             {
-                yield return (object)null;
+                yield return null;
             }
             else
             {
-                if ((double)fMove > 0.0)
+                if (fMove > 0f)
                 {
-                    if (!((UnityEngine.Object)objSkill == (UnityEngine.Object)null))
+                    if (objSkill != null)
                         objSkill.transform.Translate(Vector3.forward * ScUnitMain.guUnitMain.fBattleDeltaTime * fMove);
                     else
                         yield break;
                 }
                 fTime -= ScUnitMain.guUnitMain.fPassDeltaTime;
                 temp -= ScUnitMain.guUnitMain.fPassDeltaTime;
-                if ((double)temp < 0.0)
+                if (temp < 0f)
                 {
                     this.ProcSkill(nUserIndex, objSkill.transform.position, fSkillRange, nSkillLv, strSkill);
                     temp += fInterval;
                 }
-                yield return (object)null;
+                yield return null;
             }
         }
     }
@@ -651,10 +650,10 @@ public class ScSkill : MonoBehaviour
                 float fMaxDistance = this._fSkillDistance * 4f;
                 if (UseUnit.GetActionSkillID() == 13)
                     fMaxDistance = this._fSkillDistance * 2f;
-                vSkillPos = (double)UseUnit.GetTargetRange() >= (double)fMaxDistance ? UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * fMaxDistance : UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * UseUnit.GetTargetRange();
+                vSkillPos = UseUnit.GetTargetRange() >= fMaxDistance ? UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * fMaxDistance : UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * UseUnit.GetTargetRange();
                 break;
             case 5:
-                return (double)UseUnit.GetTargetRange() >= 5.0 ? 1 : 0;
+                return UseUnit.GetTargetRange() >= 5f ? 1 : 0;
             case 6:
                 vSkillPos = (double)UseUnit.GetTargetRange() >= (double)this._fSkillDistance * (double)this._fSkillRemainTime ? UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * this._fSkillDistance * this._fSkillRemainTime : UseUnit.GetObjPos() + Quaternion.Euler(UseUnit.GetObjUnit().transform.eulerAngles) * Vector3.forward * UseUnit.GetTargetRange();
                 break;
@@ -697,9 +696,9 @@ public class ScSkill : MonoBehaviour
             {
                 if (this._nSerchTargetIndex[nFound] != 999)
                 {
-                    if ((double)ScUnitMain.guUnitMain.GetUnit()[this._nSerchTargetIndex[nFound]].GetNowHp() > 0.0)
+                    if (ScUnitMain.guUnitMain.GetUnit()[this._nSerchTargetIndex[nFound]].GetNowHp() > 0f)
                     {
-                        if (astrValue[0] == '0'.ToString())
+                        if (astrValue[0] == "0")
                         {
                             int nDamageType = int.Parse(astrValue[6]);
                             if (nStatusType != 0)
@@ -820,7 +819,7 @@ public class ScSkill : MonoBehaviour
         while (nFound < n)
         {
             int nRandom = UnityEngine.Random.Range(this._nTargetStart, this._nTargetEnd);
-            if (!ScUnitMain.guUnitMain.GetUnit()[nRandom].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nRandom].GetObjUnit() == (UnityEngine.Object)null) && ScUnitMain.guUnitMain.GetUnit()[nRandom].GetObjUnit().activeInHierarchy)
+            if (!ScUnitMain.guUnitMain.GetUnit()[nRandom].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nRandom].GetObjUnit() != null && ScUnitMain.guUnitMain.GetUnit()[nRandom].GetObjUnit().activeInHierarchy)
             {
                 this._fSerchTargetRange[nFound] = 0.0f;
                 this._nSerchTargetIndex[nFound] = nRandom;
@@ -840,7 +839,7 @@ public class ScSkill : MonoBehaviour
         int nFound = 0;
         while (nTargetStart < this._nTargetEnd)
         {
-            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null) && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy)
+            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() != null && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy)
             {
                 float fRange = Vector3.Distance(ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), v3TargetPos);
                 if (fRange < Range)
@@ -866,7 +865,7 @@ public class ScSkill : MonoBehaviour
         int nFound = 0;
         while (nTargetStart < this._nTargetEnd)
         {
-            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null) && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy && (nType <= 0 || ScGData.gData.nType[ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetUnitArrayNum()] == nType - 1) && (nSpeciality <= 0 || ScGData.gData.nSpeciality[ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetUnitArrayNum()] == nSpeciality - 1))
+            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() != null && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy && (nType <= 0 || ScGData.gData.nType[ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetUnitArrayNum()] == nType - 1) && (nSpeciality <= 0 || ScGData.gData.nSpeciality[ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetUnitArrayNum()] == nSpeciality - 1))
             {
                 this._nSerchTargetIndex[nFound] = nTargetStart;
                 ++nFound;
@@ -888,10 +887,10 @@ public class ScSkill : MonoBehaviour
         int nFound = 0;
         while (nTargetStart < this._nTargetEnd)
         {
-            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && !((UnityEngine.Object)ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() == (UnityEngine.Object)null) && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy)
+            if (!ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetIsDead() && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit() != null && ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjUnit().activeInHierarchy)
             {
                 float fRange = Vector3.Distance(ScUnitMain.guUnitMain.GetUnit()[nTargetStart].GetObjPos(), v3TargetPos);
-                if ((double)fRange > (double)this._fSerchTargetRange[nFound])
+                if (fRange > this._fSerchTargetRange[nFound])
                 {
                     for (nShift = 0; nShift < this._nTargetEnd - this._nTargetStart; ++nShift)
                     {
@@ -928,7 +927,7 @@ public class ScSkill : MonoBehaviour
             ScSound.guSound.SoundPlay(13, 3);
         }
         this.SetUnitSkillValue(UseUnit.GetActionSkillID());
-        if ((double)UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time > (double)UseUnit.GetSkillCastTime() && UseUnit.GetSkillPhase() == 1)
+        if (UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time > UseUnit.GetSkillCastTime() && UseUnit.GetSkillPhase() == 1)
         {
             this.SetPlaySkillSound(UseUnit);
             UseUnit.SetSkillPhase(9);
@@ -936,7 +935,7 @@ public class ScSkill : MonoBehaviour
             {
                 case 1:
                     this._vTempPos = this.SetSkillEffectPos(this._nSkillEffect, UseUnit.GetObjPos(), UseUnit.GetObjUnit().transform.localEulerAngles, Vector3.forward, this._fSkillDistance, this._fSkillEffectScale, this._fSkillRemainTime);
-                    if ((double)this._fSkillRemainTime == 0.0)
+                    if (this._fSkillRemainTime == 0f)
                         this.ProcSkill(nUserIndex, this._vTempPos, this._fSkillRange, this._nSkillLv, this._strSkill[0]);
                     else
                         this.StartCoroutine(this.ProcRemainSkill(nUserIndex, this._vTempPos, this._fSkillRange, this._nSkillLv, this._fSkillRemainTime, this._fSkillIntervalTime, this._strSkill[0]));
@@ -978,7 +977,7 @@ public class ScSkill : MonoBehaviour
                 case 6:
                     GameObject objSkill = this.SetSkillEffectPos2(this._nSkillEffect, UseUnit.GetObjPos(), UseUnit.GetObjUnit().transform.localEulerAngles, Vector3.forward, 0.5f, this._fSkillEffectScale, this._fSkillRemainTime);
                     this.StartCoroutine(this.ProcMoveSkill(nUserIndex, objSkill, this._fSkillRange, this._fSkillDistance, this._nSkillLv, this._fSkillRemainTime, this._fSkillIntervalTime, this._strSkill[0]));
-                    if ((double)UseUnit.GetSkillSecondTime() != 0.0)
+                    if (UseUnit.GetSkillSecondTime() != 0f)
                     {
                         UseUnit.SetSkillPhase(2);
                         break;
@@ -1010,8 +1009,8 @@ public class ScSkill : MonoBehaviour
             switch (this._nSkillType)
             {
                 case 4:
-                    UseUnit.GetObjUnit().transform.Translate(Vector3.forward * (ScUnitMain.guUnitMain.fBattleDeltaTime * UseUnit.GetMoveSpeed() * this._fSkillDistance * ((UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].length - UseUnit.GetSkillCastTime()) * 30f - (float) UseUnit.GetAttFrameNum()) * 0.05f));
-                    if (UseUnit.GetActionSkillID() == 13 && (double)UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time > 1.09999999403954)
+                    UseUnit.GetObjUnit().transform.Translate(Vector3.forward * (ScUnitMain.guUnitMain.fBattleDeltaTime * UseUnit.GetMoveSpeed() * this._fSkillDistance * ((UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].length - UseUnit.GetSkillCastTime()) * 30f - UseUnit.GetAttFrameNum()) * 0.05f));
+                    if (UseUnit.GetActionSkillID() == 13 && UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time >= 1.1f)
                     {
                         this._vTempPos = this.SetSkillEffectPos(11, UseUnit.GetObjPos(), UseUnit.GetObjUnit().transform.localEulerAngles, Vector3.forward, 0.0f, 1f, 0.0f);
                         this.ProcSkill(nUserIndex, this._vTempPos, this._fSkillRange, this._nSkillLv, this._strSkill[0]);
@@ -1030,7 +1029,7 @@ public class ScSkill : MonoBehaviour
                     UseUnit.GetSkillEffect()[0].transform.localScale = new Vector3(1f, 1f, Vector3.Distance(UseUnit.GetObjPos(), vTargetPos));
                     break;
                 case 6:
-                    if ((double)UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time < (double)UseUnit.GetSkillSecondTime())
+                    if (UseUnit.GetUnitAni()[UseUnit.GetStrSkill()].time < UseUnit.GetSkillSecondTime())
                         break;
                     GameObject objSkill = this.SetSkillEffectPos2(this._nSkillEffect, UseUnit.GetObjPos(), UseUnit.GetObjUnit().transform.localEulerAngles, Vector3.forward, 0.5f, this._fSkillEffectScale, this._fSkillRemainTime);
                     this.StartCoroutine(this.ProcMoveSkill(nUserIndex, objSkill, this._fSkillRange, this._fSkillDistance, this._nSkillLv, this._fSkillRemainTime, this._fSkillIntervalTime, this._strSkill[0]));
@@ -1072,7 +1071,7 @@ public class ScSkill : MonoBehaviour
 
     public void SetPlaySkillSound(ScUnit UseUnit)
     {
-        if ((double)this._fSkillRemainTime == 0.0)
+        if (this._fSkillRemainTime == 0f)
         {
             this.PlaySkillSound(UseUnit.GetAudioSkill(0));
         }
@@ -1112,7 +1111,7 @@ public class ScSkill : MonoBehaviour
         while (nTemp < nDelayFrame)
         {
             ++nTemp;
-            yield return (object)null;
+            yield return null;
         }
         this._vTempPos = this.SetSkillEffectPos(nSkillEffect, UseUnit.GetObjPos(), vLookAt, Vector3.forward, fPar, fSkillEffectScale, fSkillRemainTime);
         this.ProcSkill(nUserIndex, this._vTempPos, this._fSkillRange, this._nSkillLv, this._strSkill[0]);
@@ -1120,55 +1119,55 @@ public class ScSkill : MonoBehaviour
 
     public Vector3 SetSkillEffectPos(int nEffect, Vector3 vPos, Vector3 vRot, Vector3 vLookat, float fMove, float fScale, float fTime)
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect], vPos, Quaternion.identity);
+        GameObject objEffect = Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect], vPos, Quaternion.identity);
         if (vRot != Vector3.zero)
-            gameObject.transform.rotation = Quaternion.Euler(vRot);
-        if ((double)fMove > 0.0)
-            gameObject.transform.Translate(vLookat * fMove);
-        if ((double)fScale != 1.0)
+            objEffect.transform.rotation = Quaternion.Euler(vRot);
+        if (fMove > 0f)
+            objEffect.transform.Translate(vLookat * fMove);
+        if (fScale != 1f)
         {
-            gameObject.AddComponent<ScParticleScaler>();
-            gameObject.GetComponent<ScParticleScaler>().fParticleScale = fScale;
-            this.StartCoroutine(gameObject.GetComponent<ScParticleScaler>().ReScale());
+            objEffect.AddComponent<ScParticleScaler>();
+            objEffect.GetComponent<ScParticleScaler>().fParticleScale = fScale;
+            this.StartCoroutine(objEffect.GetComponent<ScParticleScaler>().ReScale());
         }
-        if ((double)fTime > 0.0)
-            UnityEngine.Object.Destroy((UnityEngine.Object)gameObject, fTime);
-        return gameObject.transform.position;
+        if (fTime > 0f)
+            Destroy(objEffect, fTime);
+        return objEffect.transform.position;
     }
 
     public GameObject SetSkillEffectPos2(int nEffect, Vector3 vPos, Vector3 vRot, Vector3 vLookat, float fMove, float fScale, float fTime)
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect], vPos, Quaternion.identity);
+        GameObject objEffect = Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect], vPos, Quaternion.identity);
         if (vRot != Vector3.zero)
-            gameObject.transform.localRotation = Quaternion.Euler(vRot);
-        if ((double)fMove > 0.0)
-            gameObject.transform.Translate(vLookat * fMove);
-        if ((double)fScale != 1.0)
+            objEffect.transform.localRotation = Quaternion.Euler(vRot);
+        if (fMove > 0f)
+            objEffect.transform.Translate(vLookat * fMove);
+        if (fScale != 1f)
         {
-            gameObject.AddComponent<ScParticleScaler>();
-            gameObject.GetComponent<ScParticleScaler>().fParticleScale = fScale;
-            this.StartCoroutine(gameObject.GetComponent<ScParticleScaler>().ReScale());
+            objEffect.AddComponent<ScParticleScaler>();
+            objEffect.GetComponent<ScParticleScaler>().fParticleScale = fScale;
+            this.StartCoroutine(objEffect.GetComponent<ScParticleScaler>().ReScale());
         }
-        if ((double)fTime > 0.0)
-            UnityEngine.Object.Destroy((UnityEngine.Object)gameObject, fTime);
-        return gameObject;
+        if (fTime > 0f)
+            Destroy(objEffect, fTime);
+        return objEffect;
     }
 
     public void SetSkillEffectObj(int nEffect, GameObject objUnit, string strTarget, float fScale, float fTime)
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect]);
-        gameObject.transform.SetParent(objUnit.transform.FindChild(strTarget).transform);
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
-        if ((double)fScale != 1.0)
+        GameObject objEffect = Instantiate(ScUnitMain.guUnitMain._pfEff[nEffect]);
+        objEffect.transform.SetParent(objUnit.transform.FindChild(strTarget).transform);
+        objEffect.transform.localPosition = Vector3.zero;
+        objEffect.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        if (fScale != 1f)
         {
-            gameObject.AddComponent<ScParticleScaler>();
-            gameObject.GetComponent<ScParticleScaler>().fParticleScale = fScale;
-            this.StartCoroutine(gameObject.GetComponent<ScParticleScaler>().ReScale());
+            objEffect.AddComponent<ScParticleScaler>();
+            objEffect.GetComponent<ScParticleScaler>().fParticleScale = fScale;
+            this.StartCoroutine(objEffect.GetComponent<ScParticleScaler>().ReScale());
         }
-        if ((double)fTime <= 0.0)
+        if (fTime <= 0f)
             return;
-        UnityEngine.Object.Destroy((UnityEngine.Object)gameObject, fTime);
+        Destroy(objEffect, fTime);
     }
 
     public void ActiveDeadSkill(ScUnit UseUnit, int nUserIndex, int n)
