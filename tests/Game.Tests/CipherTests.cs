@@ -1,7 +1,7 @@
 using ProjectTDLL;
 using Xunit;
 
-// The cipher every server call rests on (002_Obj/.../UnitObj.cs).
+// The cipher every server call rests on (Assets/Scripts/ProjectTDLL/UnitObj.cs).
 public class CipherTests
 {
 	[Fact]
