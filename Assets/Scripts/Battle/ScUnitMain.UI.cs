@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 
-// 전투 본체: 초기화, UI, 설정, 결과 전송 (매 프레임 처리는 ScUnitMainProc.cs)
+// 전투 본체: 초기화, UI, 설정, 결과 전송 (매 프레임 처리는 ScUnitMain.Proc.cs)
 public partial class ScUnitMain : MonoBehaviour
 {
 	const int btn_ResultConfirm = 4;	// 결과 팝업의 확인 버튼 (EventResultBtn)
