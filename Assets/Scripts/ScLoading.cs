@@ -347,6 +347,7 @@ public class ScLoading : MonoBehaviour {
                                                         "=0=0=0=0=" + 
                                                         txLoginID.text + "=" + 
                                                         strResistrationID + // 등록 ID
+                                                        "=" + txLoginPass.text + // 비밀번호
                                                         "=", false, (int)ScNetMgr.SERVER_PROTOCOL.LOGIN);
 
                     ScNetMgr.guNetMgr.StartCoroutine("NetSendData");
@@ -438,6 +439,7 @@ public class ScLoading : MonoBehaviour {
                         "=" + txNickName.text + // 닉네임
                         "=" + strEmail + // 이메일
                         "=" + strResistrationID + // 등록 ID
+                        "=" + txJoinPass1.text + // 비밀번호
                         "=", false, (int)ScNetMgr.SERVER_PROTOCOL.INSERT_USER
                     );
 

@@ -26,7 +26,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void JoinedIdLogsInOnAnotherDeviceAndAnUnknownIdIsRefused()
+	public void JoinedIdLogsInWithItsPasswordOnAnotherDeviceAndAnUnknownIdIsRefused()
 	{
 		string id = "joiner" + System.Environment.TickCount64 % 1000000;
 		GameRun.ToLogin();
@@ -43,8 +43,14 @@ public class LoginTests
 		Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Base_PopUp") != null, 30f));
 		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NotExistID"), GameRun.Text("PopUpMenu/PopUpMenu UI/Base_PopUp/tx_Message"));
 
+		// the joined ID without its password is refused as well
 		GameRun.Run("click PopUpMenu/PopUpMenu UI/Base_PopUp/btn_Base_Ok",
 			"type " + Login + "LoginWindow/field_ID " + id, "click " + Login + "LoginWindow/btn_login");
+		Assert.True(Engine.RunUntil(() => GameObject.Find("PopUpMenu/PopUpMenu UI/Base_PopUp") != null, 30f));
+		Assert.Equal(ScLoadLanguage.gLoadLanguage.getString("tx_PopUp_Msg_NotExistID"), GameRun.Text("PopUpMenu/PopUpMenu UI/Base_PopUp/tx_Message"));
+
+		GameRun.Run("click PopUpMenu/PopUpMenu UI/Base_PopUp/btn_Base_Ok",
+			"type " + Login + "LoginWindow/field_Pass secret12", "click " + Login + "LoginWindow/btn_login");
 		GameRun.WaitTown();
 		Assert.Equal(id, ScGData.gData.strUserID);
 		Assert.Equal(id, ScClientSaveData.gSaveData.strLastLoginID);
